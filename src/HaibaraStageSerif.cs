@@ -1,0 +1,19 @@
+using System;
+using System.Collections.Generic;
+using UnityEngine;
+
+/// <summary>
+/// 灰原 キャラ個人で言う台詞のデータ
+/// </summary>
+[Serializable]
+public class HaibaraStageSerif
+{
+    // ステージ毎の会話リスト
+    [SerializeField, Space(5)]
+    private List<SerifText> 各ステージ = new List<SerifText>();
+
+    public List<SerifText> StagePerStorage
+    {
+        get { return 各ステージ; }
+    }
+}

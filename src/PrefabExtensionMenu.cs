@@ -1,0 +1,9 @@
+/*
+ * Declares an empty plain class that derives from nothing and has no members.
+ */
+using UnityEngine;
+
+public class PrefabExtensionMenu
+{
+
+}

@@ -1,0 +1,69 @@
+using UnityEngine;
+using System;
+
+public class SerifCharges8 : SerifSetting {
+
+    //********************************************************
+    // NOTE プロパティ
+    //********************************************************
+
+    private Charges8 Manager { get; set; }
+
+    protected override void Start() {
+        base.Start();
+        Manager = GetComponent<Charges8>();
+        LoadStageConversationSerif(0);
+        Invoke("SetStartSerif", 0.2f);
+    }
+
+    private void SetStartSerif() {
+        if(最初の会話を表示するか == SerifBase.IsEnableConversation.しない) {
+            return;
+        }
+        eventDictionary.AddTable(new int[] { 1 }, new Action[] { () => {; } });
+        SetConversaion(StageConversation, SerifCounter);
+    }
+
+    /// <summary>
+    /// タッチイベント全般
+    /// </summary>
+    /// <param name="_objectName">タッチされたゲームオブジェクトの名前</param>
+    public override void CallTapPointSerif(string _objectName) {
+        if(_objectName == "ClockBase") {
+            ClockSerif();
+        }
+        else if(_objectName == "ItemBlueGear") {
+            BlueGearSerif();
+        }
+        else if(_objectName == "ItemRedGear") {
+            RedGearSerif();
+        }
+    }
+
+    private void ClockSerif() {
+        Serif.EnableUpSerif(String.Empty);
+        LoadSetStageShortSerif("時計アップ");
+    }
+
+    private void BlueGearSerif() {
+        Serif.EnableUpSerif(String.Empty);
+        LoadSetStageShortSerif("歯車青アップ");
+    }
+
+    private void RedGearSerif() {
+        Serif.EnableUpSerif(String.Empty);
+        LoadSetStageShortSerif("歯車赤アップ");
+    }
+
+    public override void MatchSerif() {
+        base.MatchSerif();
+        LoadSetCommonShortSerif("コナン正解");
+    }
+
+    public override void UnMatchSerif() {
+        base.UnMatchSerif();
+        LoadSetCommonShortSerif("コナン不正解");
+    }
+
+
+}

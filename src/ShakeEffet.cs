@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class ShakeEffet : MonoBehaviour
+{
+
+    float speed;
+    bool isShaking;
+}
