@@ -15,7 +15,6 @@ using System.Linq;
 using UnityEngine;
 using NendUnityPlugin;
 using NendUnityPlugin.AD;
-using NendUnityPlugin.AD.Native;
 using NendUnityPlugin.Common;
 
 /// <summary>

@@ -218,7 +218,7 @@ public class Ayumi1 : GameManager
     /// </summary>
     private void FadeOutFire()
     {
-        var a = fire.AlphaFade_tk2d<tk2dSprite>(1.5f, 0f, () =>
+        var a = MyEffect.AlphaFade_tk2d<tk2dSprite>(fire, 1.5f, 0f, () =>
          {
              fire.ColliderOff<tk2dSprite>();
              DoorLockOff();

@@ -71,7 +71,7 @@ public class Ayumi2 : GameManager
     private void GetPlateObject()
     {
         plats = barrier.GetOptionalChildren<SpriteRenderer>(
-            _parentName: "a_st2_plate_", _partial: true
+            "a_st2_plate_"
         );
     }
 
@@ -81,7 +81,7 @@ public class Ayumi2 : GameManager
     private void GetSpikeObject()
     {
         spiks = barrier.GetOptionalChildren<SpriteRenderer>(
-            _parentName: "a_st2_spike_", _partial: true
+            "a_st2_spike_"
             );
     }
 

@@ -1,6 +1,5 @@
 using UnityEngine;
 using System;
-using SmartLocalization;
 
 using EscapeGameData;
 

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
 using System.Linq;
-using UnityEngine.EventSystems;
 using System;
 using EscapeGameData;
 
@@ -65,7 +64,7 @@ public class Charges12Tenkey : Tenkey
 
     protected override void LightOnErrorLamp()
     {
-        if (テンキーにランプがあるか == IsEnableTenkeyErrorLamp.しない) return;
+        if (テンキーにランプがあるか == IsTenkeyLamp.なし) return;
 
         base.LightOnErrorLamp();
     }

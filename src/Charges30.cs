@@ -7,7 +7,6 @@ using UnityEngine;
 
 using EscapeGameData;
 
-using U3Ds.UI;
 using System;
 
 #pragma warning disable 0219, 0414

@@ -5,11 +5,9 @@
  * then unlocks the door as in the other stages.
  */
 using UnityEngine;
-using UnityEngine.UI;
 
 using EscapeGameData;
 
-using U3Ds.UI;
 using System;
 
 #pragma warning disable 0219, 0414

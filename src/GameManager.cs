@@ -4,7 +4,6 @@ using System.Text.RegularExpressions;
 using UnityEngine;
 using EscapeGameData;
 using System;
-using UnityEngine.UI;
 /// <summary>
 /// GameMangerの継承クラスの命名規則
 /// oは問題管理.. o_`問題ナンバー` : e.g... o_001
@@ -233,7 +232,8 @@ public class GameManager : Singleton<GameManager>
         EscapeGameSave.Save();
         UiManager.AllFilterOn();
         UISprite _fade = UiManager.Fade.GetComponent<UISprite>();
-        _fade.White().InVisible();
+        _fade.White();
+        _fade.InVisible();
         UiManager.Fade.duration = 3f;
     
         UiManager.Fade.ResetToBeginning();

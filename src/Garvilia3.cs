@@ -181,7 +181,7 @@ public class Garvilia3 : GameManager {
         trueCount = 0;
         memoryResult.Clear();
 
-        0.8f.CallWaitForSeconds( () => UiManager.UIFilterOff() );
+        CoroutineCommon.CallWaitForSeconds( 0.8f, () => UiManager.UIFilterOff() );
     }
 
 

@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using ThreadControl;
 /// <summary>
 ///  ??? チュートリアル
 /// ステージ1・ステージ2に居る人のスクリプト

@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using ThreadControl;
 using System.Linq;
 /// <summary>
 /// ④ 5,1

@@ -65,7 +65,7 @@ public class KanaLabelTenkey : LabelTenkey
 
     void SendResuld ( bool _result )
     {
-        if ( 結果の送信方式 == SendResultType.タグ無しで送信する )
+        if ( 結果の送信方式 == SendResultType.結果だけ送信する )
         {
             Singleton<GameManager>.Instance.GetAnswerWithTenkey ( _result );
         }

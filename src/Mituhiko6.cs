@@ -1,4 +1,5 @@
 using UnityEngine;
+using EscapeGameData;
 using System;
 
 public class Mituhiko6 : GameManager

@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using System.Linq;
 using EscapeGameData;
 using UnityEngine;
-using UnityEngine.UI;
 
 public class SelectManager: Singleton<SelectManager>
 {

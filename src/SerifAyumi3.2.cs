@@ -1,7 +1,7 @@
 using UnityEngine;
 using EscapeGameData;
 
-public class SerifAyumi3 : SerifSetting
+public partial class SerifAyumi3 : SerifSetting
 {
     #region MainSerif
 

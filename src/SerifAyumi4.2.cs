@@ -1,7 +1,7 @@
 using UnityEngine;
 using EscapeGameData;
 
-public class SerifAyumi4 : SerifSetting
+public partial class SerifAyumi4 : SerifSetting
 {
     #region MainSerif
 

@@ -1,7 +1,7 @@
 using UnityEngine;
 using EscapeGameData;
 
-public class SerifAyumi5 : SerifSetting
+public partial class SerifAyumi5 : SerifSetting
 {
     #region MainSerif
 

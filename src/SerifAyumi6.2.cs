@@ -1,7 +1,7 @@
 using UnityEngine;
 using EscapeGameData;
 
-public class SerifAyumi6 : SerifSetting
+public partial class SerifAyumi6 : SerifSetting
 {
     #region MainSerif
 

@@ -1,5 +1,4 @@
 using UnityEngine;
-using UnityEngine.EventSystems;
 using EscapeGameData;
 
 public class SerifCharges12 : SerifSetting

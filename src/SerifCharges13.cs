@@ -1,7 +1,5 @@
 using System;
 using UnityEngine;
-using DSerifData = RuntimeSerifData.DSerifData;
-using SerifDataTable = RuntimeSerifData.SerifDataTable;
 using EscapeGameData;
 
 public class SerifCharges13 : SerifSetting {

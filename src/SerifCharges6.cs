@@ -8,7 +8,6 @@ using UnityEngine;
 
 using EscapeGameData;
 
-using U3Ds.UI;
 
 #pragma warning disable 0219, 0414
 

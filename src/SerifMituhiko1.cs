@@ -1,4 +1,5 @@
 using UnityEngine;
+using EscapeGameData;
 
 public class SerifMituhiko1 : SerifSetting
 {
