@@ -26,12 +26,12 @@ public class ServerExamination : MonoBehaviour
 
         if (string.IsNullOrEmpty(BaseURL))
         {
-            BaseURL = PublicMethod.StringBuild("http://portal.example/", "actkey", "/");
+            BaseURL = PublicMethod.StringBuild(ServerHost("http://portal.example/"), "actkey", "/");
         }
 
         if (string.IsNullOrEmpty(MiladexURL))
         {
-            MiladexURL = PublicMethod.StringBuild("https://api.example/", "actkey", "/");
+            MiladexURL = PublicMethod.StringBuild(ServerHost("https://api.example/"), "actkey", "/");
         }
     }
 
@@ -160,7 +160,16 @@ public class ServerExamination : MonoBehaviour
     void RequestWWWFaild()
     {
         IsDone = false;
-        MiladexURL = PublicMethod.StringBuild("https://api.example/", "actkey", "/");
+        MiladexURL = PublicMethod.StringBuild(ServerHost("https://api.example/"), "actkey", "/");
+    }
+
+    /// <summary>
+    /// サーバーの宛先（設定 GAME_SERVER_URL があればそちらを使う）
+    /// </summary>
+    static string ServerHost(string host)
+    {
+        string url = System.Environment.GetEnvironmentVariable("GAME_SERVER_URL");
+        return string.IsNullOrEmpty(url) ? host : url;
     }
 
     #endregion
