@@ -78,6 +78,9 @@ namespace StandIn
 
         internal static IEnumerable<GameObject> AllObjects() { return s_Objects.Where(g => !g.m_Destroyed).ToArray(); }
 
+        /// <summary>読み込まれているオブジェクト（非アクティブのものも）</summary>
+        public static IEnumerable<GameObject> SceneObjects() { return AllObjects(); }
+
         internal static IEnumerable<Object> FindObjects(Type type)
         {
             if (type == typeof(GameObject)) return AllObjects().Where(g => g.activeInHierarchy).Cast<Object>();

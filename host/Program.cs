@@ -1,0 +1,22 @@
+// The host example: plays Unity's part for the game's scripts. It builds the first scene (the boot
+// scene, or the one named on the command line), then reads one command a line:
+//   tap NAME | press Component.Method [TRIGGER] | tilt X Y Z | wait SECONDS | scene NAME | quit
+using System;
+
+public static class Program
+{
+    public static int Main(string[] args)
+    {
+        // ゲームのサーバーはこのマシンのスタンドイン（stubs/Server）を指す
+        if (string.IsNullOrEmpty(Environment.GetEnvironmentVariable("GAME_SERVER_URL")))
+            Environment.SetEnvironmentVariable("GAME_SERVER_URL", "http://127.0.0.1:8642/");
+
+        Player.Start(args.Length > 0 ? args[0] : Scenes.Boot);
+        string line;
+        while ((line = Console.ReadLine()) != null)
+        {
+            if (!Player.Do(line)) break;
+        }
+        return 0;
+    }
+}
