@@ -33,6 +33,7 @@ public static class Player
             case "tilt": Tilt(F(w[1]), F(w[2]), F(w[3])); break;
             case "wait": Wait(F(w[1])); break;
             case "scene": Engine.LoadScene(w[1]); Engine.Step(); break;
+            case "prefs": Console.WriteLine(System.IO.File.ReadAllText(System.IO.Path.Combine(Application.persistentDataPath, "playerprefs.json"))); break;
             default: Console.WriteLine("? " + line); break;
         }
         ShowText();

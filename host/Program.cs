@@ -1,7 +1,10 @@
 // The host example: plays Unity's part for the game's scripts. It builds the first scene (the boot
-// scene, or the one named on the command line), then reads one command a line:
-//   tap NAME | press Component.Method [TRIGGER] | tilt X Y Z | wait SECONDS | scene NAME | quit
+// scene, or the one named on the command line; --server also starts the game's server stand-in on
+// GAME_SERVER_URL), then reads one command a line:
+//   tap NAME | press Component.Method [TRIGGER] | tilt X Y Z | wait SECONDS | scene NAME | prefs | quit
 using System;
+using System.Linq;
+using StandIn;
 
 public static class Program
 {
@@ -11,6 +14,8 @@ public static class Program
         if (string.IsNullOrEmpty(Environment.GetEnvironmentVariable("GAME_SERVER_URL")))
             Environment.SetEnvironmentVariable("GAME_SERVER_URL", "http://127.0.0.1:8642/");
 
+        using GameServer server = args.Contains("--server") ? GameServer.Start(Environment.GetEnvironmentVariable("GAME_SERVER_URL")) : null;
+        args = args.Where(a => a != "--server").ToArray();
         Player.Start(args.Length > 0 ? args[0] : Scenes.Boot);
         string line;
         while ((line = Console.ReadLine()) != null)

@@ -171,8 +171,8 @@ public class AdManager : Singleton<AdManager>
 		BottomBannerTypeCheck(bannermodecode);
 
 		// バナー広告の種類の取得
-		string bannermode = PlayerPrefs.GetString("bannermode", "nend");
-		BottomBannerTypeCheck(bannermode);
+		string bannermode = PlayerPrefs.GetString("topbannermode", "nend");
+		TopBannerTypeCheck(bannermode);
 
 		//　レクタングル広告の種類の取得
 		string rectanglemode = PlayerPrefs.GetString("rectanglemode", "nend");

@@ -74,7 +74,7 @@ public class LoadValueFromServer : MonoBehaviour {
 
 		//	下部バナー設定
 		string bannermode = MyExtention.StringParse( doc, "settings/bannermode");
-		PlayerPrefs.SetString("bottombannermode" , bannermode);
+		PlayerPrefs.SetString("bannermode" , bannermode);
 
 		//	上部バナー設定
 		string topbanner = MyExtention.StringParse( doc, "settings/bannermode");

@@ -1,0 +1,35 @@
+using System.Collections.Generic;
+using StandIn;
+using UnityEngine;
+using Xunit;
+
+/// <summary>ゲームの周り：サーバー、広告、ヒント、共有、スクリーンショット（サーバーは 127.0.0.1 のスタンドイン）</summary>
+public class PeripheralTests
+{
+    [Fact]
+    public void J01_Boot_with_server()
+    {
+        using GameServer server = GameServer.Start();
+        Play.Start(Scenes.Boot);
+        Player.Wait(2f);
+        Assert.Equal("Title", Engine.ActiveScene);
+        // LoadValueFromServer が書く鍵はすべてサーバーの値（stubs/Server/settings.xml）
+        var served = new Dictionary<string, object>
+        {
+            ["adenable"] = "adon", ["bannermode"] = "webview", ["topbannermode"] = "webview", ["rectanglemode"] = "nend",
+            ["iconadmode"] = "webview", ["wallmode"] = "app", ["interstitialmode"] = "nend,goodad", ["actadRate"] = 10,
+            ["actadPackage"] = "com.example.moreapps", ["lineurl"] = "http://127.0.0.1:8642/actkey/line/str.php",
+            ["reviewurl"] = "https://play.google.com/store/apps/details?id=com.example.escapegame", ["toolpos"] = 20,
+            ["inter_rate_menu"] = 50, ["open_door_duration"] = 1.5f, ["set_price_mode"] = "normal", ["price"] = 240,
+            ["bottom_btn_size"] = 90,
+        };
+        foreach (var (key, value) in served)
+        {
+            object got = value is int ? PlayerPrefs.GetInt(key, -1) : value is float ? PlayerPrefs.GetFloat(key, -1f) : PlayerPrefs.GetString(key, "");
+            Assert.True(value.Equals(got), key + ": " + got);
+        }
+        // 起動の記録がサーバーに届く
+        Assert.NotNull(server.WaitFor("/actkey/access_a.php?os=android&aid=YOUR_APP_ID&version=100"));
+        Assert.Empty(Engine.Errors);
+    }
+}
