@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.IO;
 using StandIn;
 using UnityEngine;
 using Xunit;
@@ -30,6 +31,45 @@ public class PeripheralTests
         }
         // 起動の記録がサーバーに届く
         Assert.NotNull(server.WaitFor("/actkey/access_a.php?os=android&aid=YOUR_APP_ID&version=100"));
+        Assert.Empty(Engine.Errors);
+    }
+
+    [Fact]
+    public void J79_Share()
+    {
+        using GameServer server = GameServer.Start();
+        Play.Start("Title");
+        Player.Wait(1f);
+        // シーンの共有ボタン（Social、種類はインスペクターの値）
+        Social social = Kit.Add<Social>("ShareBtn", Player.Find("UI Root").transform);
+        foreach (Social.SNSType type in new[] { Social.SNSType.Twitter, Social.SNSType.LINE, Social.SNSType.All })
+        {
+            Kit.Set(social, "type", type);
+            Player.Press("Social.OnSNS");
+        }
+        Assert.Equal(2, Engine.OpenedUrls.Count);
+        Assert.StartsWith("https://twitter.com/intent/tweet?&text=%E3%80%90", Engine.OpenedUrls[0]);
+        Assert.StartsWith("http://line.me/R/msg/text/?%E3%80%90", Engine.OpenedUrls[1]);
+        // 「すべて」はサーバーから文章を取って共有のプラグインに渡す
+        Assert.NotNull(server.WaitFor("/actkey/twitter/str.php com=0"));
+        Assert.Contains("SocialConnector.Share: " + GameServer.ShareText + "  " + ScreenShot.FilePath, Engine.Log);
+        Assert.Empty(Engine.Errors);
+    }
+
+    [Fact]
+    public void J80_Screenshot()
+    {
+        Play.Start("Title");
+        Player.Wait(1f);
+        MonoBehaviour scene = Player.Find<TitleManager>();
+        bool taken = false;
+        scene.StartCoroutine(ScreenShot.ICaptureScreenshot());
+        scene.StartCoroutine(ScreenShot.ITakeScreenShot(() => taken = true));
+        Player.Wait(0.2f);
+        // エンジンが保存先（GAME_DATA_DIR）に画面の PNG を書き、読み戻せる
+        string file = Path.Combine(Application.persistentDataPath, ScreenShot.FileName);
+        Assert.Equal(Screen.height, ScreenShot.LoadScreenShot(file, 10, 10).height);
+        Assert.True(taken && File.Exists(ScreenShot.FilePath));
         Assert.Empty(Engine.Errors);
     }
 }
