@@ -10,9 +10,10 @@ using UnityEngine;
 public static class Player
 {
     /// <summary>ゲームを起動する（テストは毎回新しい保存先で）</summary>
-    public static void Start(string scene = Scenes.Boot, string dataDir = null)
+    public static void Start(string scene = Scenes.Boot, string dataDir = null, Action extra = null)
     {
         if (dataDir != null) Engine.Reset(dataDir);
+        Scenes.Extra = extra;
         Engine.SceneBuilder = Scenes.Build;
         Engine.ExecutionOrder = Scenes.ExecutionOrder;
         Engine.LoadScene(scene);
@@ -131,7 +132,7 @@ public static class Player
         UIEventTrigger before = UIEventTrigger.current;
         if (trigger != null)
         {
-            GameObject t = Find(trigger) ?? Kit.Obj(trigger, null, 0f, true);
+            GameObject t = Find(trigger) ?? Kit.Obj(trigger);
             UIEventTrigger.current = t.GetComponent<UIEventTrigger>() ?? t.AddComponent<UIEventTrigger>();
         }
         try { type.GetMethod(method, BindingFlags.Instance | BindingFlags.Public, null, Type.EmptyTypes, null).Invoke(c, null); }

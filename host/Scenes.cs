@@ -18,14 +18,30 @@ public static partial class Scenes
         {
             case Boot: BuildBoot(); break;
             case "Title": BuildTitle(); break;
-            default: Console.WriteLine("(this host has no scene named " + name + ")"); break;
+            default:
+                if (IsStage(name)) BuildStage(name);
+                else Console.WriteLine("(this host has no scene named " + name + ")");
+                break;
         }
-        foreach (GameObject root in Engine.SceneObjects().Where(g => g.transform.parent == null).ToList()) Kit.Fill(root);
+        Extra?.Invoke();
+        Extra = null;
+        foreach (GameObject root in Engine.SceneObjects().Where(g => g.transform.parent == null).ToList())
+        {
+            Kit.Fill(root);
+            // NGUI の物は UI レイヤー（メインカメラのレイは当たらない）
+            foreach (Component c in root.GetComponentsInChildren<Component>(true))
+                if (c is UIRect || c is UIEventTrigger || c is UIAnchor) c.gameObject.layer = Engine.UILayer;
+        }
     }
 
     /// <summary>Unity の Script Execution Order（プロジェクトの設定）</summary>
     public static int ExecutionOrder(Type type)
     {
+        if (typeof(EscapeGameData.EscapeGame).IsAssignableFrom(type)) return -100;
+        if (typeof(GameManager).IsAssignableFrom(type) || typeof(SerifBase).IsAssignableFrom(type)) return -60;
+        if (type == typeof(UIManager) || type == typeof(BtnManager) || type == typeof(Serif) || type == typeof(EscapeGameSave)) return -50;
+        if (type == typeof(Room)) return -45;
+        if (type == typeof(UpScreen) || type == typeof(ItemManager) || type == typeof(PlayerAction)) return -40;
         return 0;
     }
 
@@ -40,16 +56,10 @@ public static partial class Scenes
         return null;
     }
 
-    /// <summary>テキストウィンドウに出ている文字（無ければ null）</summary>
-    public static string TextWindowText()
-    {
-        return null;
-    }
-
     /// <summary>NGUI のボタン（コライダーとトリガー、押すとメソッドが呼ばれる）</summary>
     public static UIEventTrigger Button(string name, Component parent, EventDelegate.Callback onClick, float z = -1f)
     {
-        GameObject go = Kit.Obj(name, parent, z, true);
+        GameObject go = Kit.Obj(name, parent, z);
         go.AddComponent<BoxCollider>();
         UIEventTrigger trigger = go.AddComponent<UIEventTrigger>();
         if (onClick != null) trigger.onClick.Add(new EventDelegate(onClick));
@@ -59,7 +69,7 @@ public static partial class Scenes
     /// <summary>画面全体を覆う NGUI の物（コライダー付き）</summary>
     public static T Cover<T>(string name, Component parent, float z) where T : Component
     {
-        T c = Kit.Add<T>(name, parent, z, true);
+        T c = Kit.Add<T>(name, parent, z);
         Engine.ScreenCovers.Add(c.gameObject.AddComponent<BoxCollider>());
         return c;
     }
@@ -68,7 +78,7 @@ public static partial class Scenes
 
     static void BuildBoot()
     {
-        Transform root = Kit.Obj("UI Root", null, 0f, true).transform;
+        Transform root = Kit.Obj("UI Root").transform;
         GameObject boot = Kit.Obj("ServerCheck", root);
         boot.AddComponent<LoadValueFromServer>();
         FadeManager fade = boot.AddComponent<FadeManager>();
@@ -78,7 +88,7 @@ public static partial class Scenes
 
     static void BuildTitle()
     {
-        Transform root = Kit.Obj("UI Root", null, 0f, true).transform;
+        Transform root = Kit.Obj("UI Root").transform;
         TitleManager title = Kit.Add<TitleManager>("TitleManager", root);
         Kit.Set(title, "fadesprite", Cover<UISprite>("Fade", root, -10f));
         Button("StartBtn", root, title.OnPressStartBtn);

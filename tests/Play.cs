@@ -1,6 +1,8 @@
 using System;
 using System.IO;
+using System.Reflection;
 using StandIn;
+using UnityEngine;
 
 [assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
 
@@ -13,8 +15,26 @@ public static class Play
         Engine.Echo = false;
     }
 
-    public static void Start(string scene)
+    /// <summary>起動し直したように始める。extra はシーンに足す物（アップ画面の中身など）</summary>
+    public static void Start(string scene, Action extra = null)
     {
-        Player.Start(scene, Path.Combine(Path.GetTempPath(), "escapegame-tests", Guid.NewGuid().ToString("N")));
+        // 起動し直すとプロセスの静的な状態も初期値に戻る
+        foreach (string name in new[] { "isCharged", "IsAllClaerFreeRoom" })
+            typeof(EscapeGameData.EscapeGame).GetProperty(name, BindingFlags.Static | BindingFlags.Public).SetValue(null, false);
+        Player.Start(scene, Path.Combine(Path.GetTempPath(), "escapegame-tests", Guid.NewGuid().ToString("N")), extra);
+    }
+
+    /// <summary>ステージを始め、最初の会話を読み終えて閉じる</summary>
+    public static void Stage(string scene, Action extra = null)
+    {
+        Start(scene, extra);
+        Player.Wait(0.5f);
+        Talk();
+    }
+
+    /// <summary>テキストウィンドウが閉じるまで決定ボタンを押す</summary>
+    public static void Talk()
+    {
+        for (int i = 0; i < 40 && Scenes.TextWindowText() != null; i++) Player.Tap("UIActionBtn");
     }
 }

@@ -39,6 +39,13 @@ namespace StandIn
         public static GameObject Pointer;
         /// <summary>画面全体を覆うコライダー（入力を遮る盾）</summary>
         public static readonly HashSet<Component> ScreenCovers = new HashSet<Component>();
+        /// <summary>物の前にある物（その場所から動くまで後ろの物を隠す。例：ドアとその奥）</summary>
+        static readonly Dictionary<GameObject, KeyValuePair<GameObject, Vector3>> s_Behind = new Dictionary<GameObject, KeyValuePair<GameObject, Vector3>>();
+
+        public static void PlaceBehind(GameObject back, GameObject front)
+        {
+            s_Behind[back] = new KeyValuePair<GameObject, Vector3>(front, front.transform.position);
+        }
 
         public static string ActiveScene { get { return s_ActiveScene; } }
         public static float Time { get { return s_Time; } }
@@ -437,6 +444,7 @@ namespace StandIn
                 s_ActiveScene = name;
                 s_LevelLoadTime = s_Time;
                 Pointer = null;
+                foreach (GameObject back in s_Behind.Keys.Where(k => k == null).ToList()) s_Behind.Remove(back);
             }
             Print("[scene] " + name + (additive ? " (additive)" : ""), false);
             BeginBuild();
@@ -549,7 +557,11 @@ namespace StandIn
         public static T Hit<T>() where T : Component
         {
             var candidates = new List<KeyValuePair<T, bool>>();
-            if (Pointer != null) foreach (T c in Pointer.GetComponents<T>()) candidates.Add(new KeyValuePair<T, bool>(c, false));
+            GameObject target = Pointer;
+            if (target != null && s_Behind.TryGetValue(target, out var front) && front.Key != null
+                && (front.Key.transform.position - front.Value).magnitude < 0.01f && front.Key.GetComponents<T>().Any(Usable))
+                target = front.Key;
+            if (target != null) foreach (T c in target.GetComponents<T>()) candidates.Add(new KeyValuePair<T, bool>(c, false));
             foreach (T c in ScreenCovers.OfType<T>()) candidates.Add(new KeyValuePair<T, bool>(c, true));
             return candidates.Where(p => Usable(p.Key))
                 .OrderBy(p => p.Key.transform.position.z).ThenBy(p => p.Value ? 0 : 1)
@@ -593,6 +605,7 @@ namespace StandIn
             s_DestroyQueue.Clear();
             s_PendingLoads.Clear();
             ScreenCovers.Clear();
+            s_Behind.Clear();
             Pointer = null;
             s_MouseDownObject = null;
             Input.s_Held = Input.s_Down = false;
