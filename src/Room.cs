@@ -27,6 +27,7 @@ public class Room : Singleton<Room>
     void RoomInit()
     {
         this.RoomNo = 0;
+        Session.SetInt("部屋番号", this.RoomNo);
 
         this.GetRoomObject();
     }

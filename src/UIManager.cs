@@ -455,7 +455,7 @@ public class UIManager : MonoBehaviour {
     public void OneTimeFilter(float _time)
     {
         AllFilterOn();
-        Invoke("DisableDefece", _time);
+        Invoke("AllFilterOff", _time);
     }
 
     public void ShowRectangle()
