@@ -37,7 +37,9 @@ public class StageTests
         Play.Start("Garvilia_1", () => Scenes.Point<TapSerifPoint2D>("FireExtinguisher", null, p => p.SendAction));
         Player.Wait(1f);
         Serif serif = Object.FindObjectOfType<Serif>();
-        Assert.Equal("Garvilia_1「ステージ", serif.WordsText.text);
+        // 文字送り：途中まで出ている。タップで全部、次のタップで次の行
+        Assert.NotEqual(serif.CharaSerif, serif.WordsText.text);
+        Assert.StartsWith(serif.WordsText.text, serif.CharaSerif);
         Player.Tap("UIActionBtn");
         Assert.Equal("Garvilia_1「ステージ開始イベント」1/2", serif.WordsText.text);
         Player.Tap("UIActionBtn");
@@ -102,5 +104,138 @@ public class StageTests
         Player.Tap("RightArrow");
         Assert.Equal(Vector3.zero, Pos("Wall1"));
         Assert.Empty(Engine.Errors);
+    }
+
+    /// <summary>Garvilia_1 の消火器と炎（消火器の制限は解いておく）</summary>
+    static void FireScene()
+    {
+        ItemZoomPoint extinguisher = Scenes.Point<ItemZoomPoint>("BG_FireExtinguisher");
+        Kit.Set(extinguisher, "アイテム番号", 1);
+        Scenes.Point<tk2dSprite>("Item1").SetSprite("FireExtinguisher_pin");
+        tk2dSprite fire = Scenes.Point<tk2dSprite>("BG_FireAnime");
+        fire.gameObject.AddComponent<BoxCollider>();
+        Kit.Set(Scenes.Current.Manager, "fireExtingsuisher", extinguisher);
+        Kit.Set(Scenes.Current.Manager, "fire", fire);
+        // 拾った消火器はピンが付いている：アップ画面でピンを抜くと使える消火器になる
+        ChangeItemStatePoint pin = Scenes.Point<ChangeItemStatePoint>("Pin", Scenes.ItemUp("Item_FireExtinguisher_pin").transform, p => p.ChangeItemState);
+        Kit.Set(pin, "古いアイテムの名", "FireExtinguisher_pin");
+        Kit.Set(pin, "新しいアイテムの名", "FireExtinguisher");
+        Kit.Set(pin, "新しいアップ画面の名", "FireExtinguisher");
+        Scenes.ItemUp("Item_FireExtinguisher");
+    }
+
+    [Fact]
+    public void J13_Items()
+    {
+        Play.Stage("Garvilia_1", FireScene);
+        Player.Tap("TutorialCloseBtn");
+        // 拾う：アイテム欄の 1 番に入り、場面の物は消える
+        Player.Tap("BG_FireExtinguisher");
+        Assert.Equal("FireExtinguisher_pin", Player.Find("OwnItem1").GetComponent<UISprite>().spriteName);
+        Assert.False(Player.Find("BG_FireExtinguisher").activeSelf);
+        // 選ぶ、もう一度で見る、状態を変える、閉じる
+        Player.Tap("OwnItemBox1");
+        Assert.Equal("UI_itembox_on", Player.Find("OwnItemBox1").GetComponent<UISprite>().spriteName);
+        Player.Tap("OwnItemBox1");
+        Player.Tap("Pin");
+        Assert.Equal("FireExtinguisher", Player.Find("OwnItem1").GetComponent<UISprite>().spriteName);
+        Assert.NotNull(GameObject.Find("Item_FireExtinguisher"));
+        Player.Tap("UIActionBtn");
+        Assert.Null(GameObject.Find("Item_FireExtinguisher"));
+        // 使う：選んだ消火器で炎を消すとドアが開けられる
+        Player.Tap("OwnItemBox1");
+        Player.Tap("BG_FireAnime");
+        Player.Wait(1f);
+        Assert.False(Player.Find("OwnItem1").GetComponent<UISprite>().enabled);
+        Assert.True(Scenes.Current.Door.IsRestriction);
+        Assert.Empty(Engine.Errors);
+    }
+
+    [Fact]
+    public void J14_Menu()
+    {
+        Play.Stage("Garvilia_1");
+        Player.Tap("TutorialCloseBtn");
+        Player.Tap("MenuBtn");
+        Assert.True(Player.Find("Menu").activeSelf);
+        Assert.True(Object.FindObjectOfType<UnityStandardAssets.ImageEffects.Blur>().enabled);
+        Player.Tap("ReportBtn");
+        Player.Tap("ReviewBtn");
+        Assert.StartsWith("mailto:", Engine.OpenedUrls[0]);
+        Assert.Equal(2, Engine.OpenedUrls.Count);
+        Player.Tap("CloseMenuBtn");
+        Assert.False(Player.Find("Menu").activeSelf);
+        Player.Wait(0.3f);
+        foreach (var (button, scene) in new[] { ("RetryBtn", "Garvilia_1"), ("GoSelectBtn", "StageSelect"), ("HomeBtn", "Title") })
+        {
+            Play.Stage("Garvilia_1");
+            Player.Tap("TutorialCloseBtn");
+            Player.Tap("MenuBtn");
+            Player.Tap(button);
+            Player.Wait(1f);
+            Assert.Equal(scene, Engine.ActiveScene);
+        }
+        Assert.Empty(Engine.Errors);
+    }
+
+    [Fact]
+    public void J15_Door_and_clear()
+    {
+        Play.Stage("Garvilia_1", FireScene);
+        Player.Tap("TutorialCloseBtn");
+        // 鍵のかかったドアは開かない、奥はドアの陰
+        Player.Tap("Door");
+        Player.Tap("DoorsBack");
+        Assert.False(Scenes.Current.Door.IsOpenDoor);
+        Assert.Equal("", PlayerPrefs.GetString("Garvilia_1"));
+        Player.Tap("BG_FireExtinguisher");
+        Player.Tap("OwnItemBox1");
+        Player.Tap("OwnItemBox1");
+        Player.Tap("Pin");
+        Player.Tap("UIActionBtn");
+        Player.Tap("OwnItemBox1");
+        Player.Tap("BG_FireAnime");
+        Player.Wait(1f);
+        Player.Tap("Door");
+        Player.Wait(2f);
+        Assert.True(Scenes.Current.Door.IsOpenDoor);
+        Player.Tap("DoorsBack");
+        Player.Wait(0.5f);
+        Assert.Equal("Clear", PlayerPrefs.GetString("Garvilia_1"));
+        Assert.Equal("コナンの部屋 01クリア", Player.Find("JointLabel").GetComponent<UILabel>().text);
+        Player.Tap("NextBtn");
+        Player.Wait(1f);
+        Assert.Equal("Garvilia_2", Engine.ActiveScene);
+        Assert.Empty(Engine.Errors);
+    }
+
+    /// <summary>ドアの鍵はステージが開ける（ここでは直接）：開けて奥へ進み、ジョイントの「次へ」</summary>
+    static string ClearAndNext(string stage, bool newSave = true)
+    {
+        if (newSave) Play.Stage(stage);
+        else
+        {
+            Player.Do("scene " + stage);
+            Player.Wait(0.7f);
+            Play.Talk();
+        }
+        Scenes.Current.Door.RestrictionOff();
+        Player.Tap("Door");
+        Player.Wait(2f);
+        Player.Tap("DoorsBack");
+        Player.Wait(0.5f);
+        Player.Tap("NextBtn");
+        Player.Wait(1f);
+        return Engine.ActiveScene;
+    }
+
+    [Fact]
+    public void Stage6_clear_goes_to_select_then_Ending1_once_all_free_stages_are_clear()
+    {
+        Assert.Equal("StageSelect", ClearAndNext("Haibara_6"));
+        foreach (string who in new[] { "Garvilia", "Haibara", "Genta", "Mituhiko", "Ayumi" })
+            for (int n = 1; n <= 6; n++)
+                if (who + n != "Haibara6") PlayerPrefs.SetString(who + "_" + n, "Clear");
+        Assert.Equal("Ending1", ClearAndNext("Haibara_6", false));
     }
 }

@@ -612,7 +612,7 @@ namespace StandIn
             Input.s_Touches = new Touch[0];
             Input.s_Acceleration = Vector3.zero;
             s_ActiveScene = "";
-            s_LevelLoadTime = s_Time;
+            s_Time = s_LevelLoadTime = 0f;
             Log.Clear();
             Errors.Clear();
             OpenedUrls.Clear();
