@@ -95,7 +95,7 @@ public class Flag<T> where T : System.IConvertible
         bool[] flags = new bool[temp.ToInt32(null)];
         Array _array = Enum.GetValues(temp.GetType());
 
-        for (int loop = 0; loop < flags.Length - 1; loop++) {
+        for (int loop = 0; loop < flags.Length; loop++) {
             flags[loop] = GetFlag((T)_array.GetValue(loop));
         }
 
