@@ -160,7 +160,7 @@ public class CameraFade : Singleton<CameraFade> {
             diff = Time.timeSinceLevelLoad - starttime;
             var alpha = Mathf.Lerp(min, max, diff / interval);
             fader.intensity = alpha;
-            loading_text.color.SetColor(alpha);
+            loading_text.color = new Color(loading_text.color.r, loading_text.color.g, loading_text.color.b, alpha);
             yield return null;
         }
 

@@ -34,7 +34,7 @@ public class FadeManager : Singleton<FadeManager>
 	}
 	void _SetActive( bool active, float alpha )
 	{
-		ngui.SetActive( true );
+		ngui.SetActive( active );
 		ngui.SetColor( alpha );
 	}
 	// フェードイン→切り替え→フェードアウト
