@@ -162,4 +162,151 @@ public class HelperTests
         Assert.Equal(0f, drawer.transform.localPosition.y);
         Assert.Empty(Engine.Errors);
     }
+
+    [Fact]
+    public void J83_Pool()
+    {
+        Play.Start("Title");
+        // プレハブ（ダメージ文字・残像・アニメーションする効果）とプール
+        Engine.BeginBuild();
+        var pool = Kit.Add<ObjectPool>("ObjectPool");
+        var number = Kit.Add<NumberTextScript>("NumberText");
+        Kit.Set(number, "label", number.gameObject.AddComponent<UILabel>());
+        var gen = Kit.Add<PopupDamageGen>("DamageGen");
+        Kit.Set(gen, "textobj", number.gameObject);
+        var after = Kit.Add<AfterImageUni2D>("AfterImage");
+        Kit.Set(after, "sprite", after.gameObject.AddComponent<SpriteRenderer>());
+        var effect = Kit.Add<AnimationCompleted2D>("Effect");
+        effect.anima = new[] { effect.gameObject.AddComponent<tk2dSpriteAnimator>() };
+        Engine.EndBuild();
+
+        gen.Popup(new Vector2(10f, 20f), "12");
+        Player.Wait(0.1f);
+        NumberTextScript[] texts = gen.GetComponentsInChildren<NumberTextScript>(false);
+        Assert.Equal(new[] { "1", "2" }, texts.Select(t => t.Text));
+        Assert.Equal((new Vector3(10f, 20f, 0f), new Vector3(100f, 0f, 0f)), (texts[0].LocalPosition, texts[1].LocalPosition));
+        foreach (NumberTextScript t in texts) t.Invoke("OnAnimationFinish", 0f); // アニメーションの終わりのイベント
+        Player.Wait(1f);
+        Assert.True(texts.All(t => !t.gameObject.activeSelf && t.Alpha == 0f && t.Parent == gen.transform));
+        Assert.True(texts[0].LocalPosition.y > 100f);
+        // 返したものを使い回す
+        gen.Popup(Vector2.zero, "3");
+        Player.Wait(0.1f);
+        Assert.Equal(("3", 1f), (texts[0].Text, texts[0].Alpha));
+        Assert.Equal(2, Engine.SceneObjects().Count(g => g.name == "NumberText(Clone)"));
+
+        var image = ObjectPool.GetGameObject(after.gameObject).GetComponent<AfterImageUni2D>();
+        image.StartUp(new Vector3(5f, 5f, 0f), 0.5f, gen.transform);
+        Player.Wait(0.3f);
+        Assert.InRange(image.AfterImage.color.a, 0.3f, 0.5f);
+        Assert.Equal(new Vector3(5f, 5f, 0f), image.LocalPosition);
+        Player.Wait(0.3f);
+        Assert.False(image.gameObject.activeSelf);
+
+        bool ended = false;
+        var fx = ObjectPool.GetGameObject(effect.gameObject).GetComponent<AnimationCompleted2D>();
+        fx.StartUp(gen.transform, Vector3.one, () => ended = true);
+        Player.Wait(0.1f);
+        Assert.True(ended && !fx.gameObject.activeSelf);
+
+        // 余った控えは間引く
+        Player.Wait(1f);
+        Kit.Set(pool, "期待値", 1);
+        ObjectPool.PoolCheck();
+        Player.Wait(0.1f);
+        Assert.Equal(1, Engine.SceneObjects().Count(g => g.name == "NumberText(Clone)"));
+        Assert.Empty(Engine.Errors);
+    }
+
+    [Fact]
+    public void J84_Language()
+    {
+        Play.Start("Title");
+        Localization.language = "English"; // 端末の言語
+        UIPopupList popup = Kit.Add<LanguageSelection>("Language").GetComponent<UIPopupList>();
+        Player.Wait(0.1f);
+        Assert.Equal(Localization.knownLanguages, popup.items);
+        Assert.Equal(("English", "English"), (popup.value, Localization.language));
+        popup.value = popup.items[0]; // 一覧から選ぶ
+        Assert.Equal("Japanese", Localization.language);
+    }
+
+    [Fact]
+    public void J85_Device()
+    {
+        Play.Start(Scenes.Boot);
+        Player.Wait(2f);
+        Assert.Contains("インストールチェック-----終了", Engine.Log);
+        // Java 側の無いブリッジ：dpi は 0 と答える → 既定の比率、タブレットではない
+        Assert.Equal((0, 1f, 1f, false), (DeviceInfo.Dpi, DeviceInfo.DpiRatio, DeviceInfo.WebDpiRatio, DeviceInfo.IsTablet));
+        Kit.Add<GPush>("GPush");
+        Player.Wait(0.1f);
+        Assert.Contains("=========================== GencyManager.GetAID ()", Engine.Log);
+        Assert.Null(GencyManager.GetAID());
+        Assert.Empty(Engine.Errors.FindAll(e => !e.StartsWith("Error: LoadXML")));
+    }
+
+    [Fact]
+    public void J86_Merge()
+    {
+        Play.Start("Title");
+        Player.Wait(0.5f);
+        TitleManager title = Player.Find<TitleManager>();
+        Engine.BeginBuild();
+        Kit.Obj("_overlay");
+        var merger = Kit.Add<SceneMerger>("SceneMerger");
+        merger.content_list.Add(new SceneContent("Title", true));
+        merger.content_list.Add(new SceneContent("Boot", false));
+        var resources = Kit.Add<ResourceManager>("ResourceManager");
+        Engine.EndBuild();
+        Assert.Null(GameObject.Find("_overlay"));
+        Player.Wait(0.1f);
+        // 印の付いたシーンだけを足す：前のシーンの物は残る
+        Assert.Contains("[scene] Title (additive)", Engine.Log);
+        Assert.DoesNotContain(Engine.Log, l => l.StartsWith("[scene] Boot"));
+        Assert.Equal("Title", Engine.ActiveScene);
+        Assert.Equal(2, Engine.SceneObjects().Count(g => g.GetComponent<TitleManager>() != null));
+        Assert.True(title != null && merger != null);
+        // ResourceManager はシーンを替えても残る
+        Player.Do("scene Title");
+        Assert.True(resources != null && merger == null);
+        Object.DestroyImmediate(resources.gameObject);
+    }
+
+    [Fact]
+    public void J87_Ends()
+    {
+        Play.Start("Title");
+        PlayerPrefs.SetString("FromToTrueEnd", "true");
+        var bad = Kit.Add<BadEnd>("BadEnd");
+        UISprite black = Kit.Add<UISprite>("Fade", bad);
+        black.gameObject.AddComponent<BoxCollider>();
+        black.gameObject.SetActive(false);
+        Kit.Set(bad, "fadeSprite", black);
+        Player.Wait(0.1f);
+        Assert.Equal("true", PlayerPrefs.GetString("FromToBadEnd"));
+        Assert.False(PlayerPrefs.HasKey("FromToTrueEnd"));
+        Assert.Contains(Engine.Log, l => l.StartsWith("ログ送信---->http://127.0.0.1:8642/") && l.EndsWith("&clearstage=21"));
+        Player.Wait(2.5f);
+        Assert.True(black.gameObject.activeSelf && black.alpha == 0f && !black.GetComponent<BoxCollider>().enabled);
+
+        var good = Kit.Add<TrueEnd>("TrueEnd");
+        UILabel label = Kit.Add<UILabel>("Label", good);
+        Kit.Set(good, "fadeSprite", black);
+        Kit.Set(good, "label", label);
+        black.alpha = 1f;
+        Player.Wait(0.1f);
+        Assert.Equal("その後、俺が未来を見ることは…\n2度と無くなった。", label.text);
+        Assert.Equal(("true", "true"), (PlayerPrefs.GetString("isTrueEnd"), PlayerPrefs.GetString("FromToTrueEnd")));
+        Assert.False(PlayerPrefs.HasKey("FromToBadEnd"));
+        Assert.Contains(Engine.Log, l => l.EndsWith("&clearstage=20"));
+        // 字幕を消してから黒を消す
+        good.FadeOutLabelAndSprite();
+        Player.Wait(2.3f);
+        Assert.False(label.gameObject.activeSelf);
+        Assert.True(black.gameObject.activeSelf);
+        Player.Wait(1.3f);
+        Assert.False(black.gameObject.activeSelf);
+        Assert.Empty(Engine.Errors);
+    }
 }
