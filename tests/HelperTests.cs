@@ -9,6 +9,13 @@ public class HelperTests
 {
     enum Lamp { Red, Green, Blue, Max }
 
+    /// <summary>選択肢で問うステージ（ゲームには無い）：受け取った名前を覚える</summary>
+    class AskingStage : GameManager
+    {
+        public string Received;
+        public override void ReceiveName(string _tag, string _name) { Received = _tag + ":" + _name; }
+    }
+
     [Fact]
     public void J81_SavedData()
     {
@@ -307,6 +314,26 @@ public class HelperTests
         Assert.True(black.gameObject.activeSelf);
         Player.Wait(1.3f);
         Assert.False(black.gameObject.activeSelf);
+        Assert.Empty(Engine.Errors);
+    }
+
+    [Fact]
+    public void J88_Choose()
+    {
+        Play.Stage("Garvilia_1");
+        Player.Tap("TutorialCloseBtn");
+        ChooseWindow window = EscapeGame.Instance.ChooseWindow;
+        Assert.False(window.gameObject.activeSelf);
+        GameObject holder = Kit.Obj("AskingStage");
+        holder.SetActive(false);
+        EscapeGame.Instance.GameManager = holder.AddComponent<AskingStage>();
+        // ステージが選択肢を書いて窓を出す
+        string[] choices = { "赤", "青", "黄" };
+        for (int i = 0; i < 3; i++) window.Label[i].text = choices[i];
+        window.ActiveOn();
+        Player.Tap("ChooseAnswer1");
+        Assert.Equal("Choosing:青", holder.GetComponent<AskingStage>().Received);
+        Assert.False(window.gameObject.activeSelf);
         Assert.Empty(Engine.Errors);
     }
 }
