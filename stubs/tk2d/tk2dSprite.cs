@@ -7,6 +7,7 @@ public class tk2dSpriteDefinition
 	public string name;
 }
 
+[RequireComponent(typeof(Renderer))]
 public class tk2dBaseSprite : MonoBehaviour
 {
 	readonly tk2dSpriteDefinition current = new tk2dSpriteDefinition();
