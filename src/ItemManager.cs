@@ -47,13 +47,14 @@ public class ItemManager : MonoBehaviour
 	 */
     public void BtnClose2Push(string _itemUpName)
     {
-        int itemBoxNo = 0;
+        int itemBoxNo = -1;
         for (int i = 0; i < this.ItemName.Count; i++) {
             if (this.ItemName[i] == _itemUpName) {
                 itemBoxNo = i;
                 break;
             }
         }
+        if (itemBoxNo < 0) return;
         this.ownItemBox [itemBoxNo].spriteName = "UI_itembox_off";
         this.isItemPush [itemBoxNo] = false;
         this.isItemUpPush [itemBoxNo] = false;
@@ -293,6 +294,7 @@ public class ItemManager : MonoBehaviour
     /// <param name="_upMode"> On の時はアイテムのアップ画面を表示する。</param>
     public void ItemGet(int _messageArgment, ScreenUp _upMode = ScreenUp.OFF)
     {
+        if (!this.ItemName.Contains(string.Empty)) return;
         string spriteName;
         try {
             tk2dSprite sprite = GameObject.Find("Item" + _messageArgment).GetComponent<tk2dSprite>();
@@ -360,6 +362,8 @@ public class ItemManager : MonoBehaviour
             this.ownItem[itemEmpty].spriteName = ItemName[itemEmpty];
             ownItem[itemEmpty].FitItemBox(70);
             this.ownItemBox[itemEmpty].spriteName = "UI_itembox_off";
+            this.DisableBgObject();
+            if (_upMode == ScreenUp.On) Singleton<EscapeGameData.EscapeGame>.Instance.UpScreen.ShowItemUpScreen(_itemSpriteName);
         }
         itemEmpty = 0;
         for (int i = 0; i < ownItem.Count; i++) {

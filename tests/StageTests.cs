@@ -238,4 +238,38 @@ public class StageTests
                 if (who + n != "Haibara6") PlayerPrefs.SetString(who + "_" + n, "Clear");
         Assert.Equal("Ending1", ClearAndNext("Haibara_6", false));
     }
+
+    [Fact]
+    public void Inventory_full_boxes_holes_and_a_close_up_of_an_item_not_owned()
+    {
+        Play.Stage("Garvilia_1", () =>
+        {
+            for (int n = 1; n <= 6; n++)
+            {
+                Kit.Set(Scenes.Point<ItemZoomPoint>("BG_I" + n), "アイテム番号", n);
+                Scenes.Point<tk2dSprite>("Item" + n).SetSprite("" + (char)('A' + n - 1));
+            }
+            Kit.Set(Scenes.Point<ItemZoomPoint>("BG_Box"), "itemGetType", 1);
+            Scenes.ItemUp("Item_Box");
+        });
+        Player.Tap("TutorialCloseBtn");
+        ItemManager items = Object.FindObjectOfType<ItemManager>();
+        for (int n = 1; n <= 5; n++) Player.Tap("BG_I" + n);
+        // 箱が 4 つとも埋まっていれば、5 つ目は場面に残る
+        Assert.Equal(new[] { "A", "B", "C", "D" }, items.ItemName);
+        Assert.True(Player.Find("Item5").GetComponent<Renderer>().enabled);
+        // 真ん中の 2 つを使った後に拾うと、空いた箱に入り、場面の物は消える
+        items.UseItemViewDisable("B");
+        items.UseItemViewDisable("C");
+        Player.Tap("BG_I5");
+        Player.Tap("BG_I6");
+        Assert.Equal(new[] { "A", "E", "F", "D" }, items.ItemName);
+        Assert.False(Player.Find("BG_I6").activeSelf);
+        // 持っていない物のアップを閉じても、選んだアイテムはそのまま
+        Player.Tap("OwnItemBox1");
+        Player.Tap("BG_Box");
+        Player.Tap("UIActionBtn");
+        Assert.Equal("UI_itembox_on", Player.Find("OwnItemBox1").GetComponent<UISprite>().spriteName);
+        Assert.True(items.UseItemCheck("A"));
+    }
 }
