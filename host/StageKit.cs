@@ -241,8 +241,7 @@ public static partial class Scenes
         // 広告（カメラを子に持つ）
         AdManager ads = Kit.Add<AdManager>("AdManager", kit.UI);
         Kit.Add<Camera>("AdCamera", ads).gameObject.AddComponent<tk2dCamera>();
-        Kit.Set(ads, "setting", ScriptableObject.CreateInstance<AdSetting>());
-        Serialization.Defaults(Kit.Get<AdSetting>(ads, "setting"), 0);
+        Kit.Set(ads, "setting", AdSettings());
         return kit;
     }
 

@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.IO;
+using NendUnityPlugin.AD;
 using StandIn;
 using UnityEngine;
 using Xunit;
@@ -70,6 +71,92 @@ public class PeripheralTests
         string file = Path.Combine(Application.persistentDataPath, ScreenShot.FileName);
         Assert.Equal(Screen.height, ScreenShot.LoadScreenShot(file, 10, 10).height);
         Assert.True(taken && File.Exists(ScreenShot.FilePath));
+        Assert.Empty(Engine.Errors);
+    }
+
+    /// <summary>同じ保存のまま次のステージへ（最初の会話を閉じる）</summary>
+    static void Enter(string stage)
+    {
+        Player.Do("scene " + stage);
+        Player.Wait(0.7f);
+        Play.Talk();
+    }
+
+    static T Ad<T>(string name) where T : Component { return Player.Find(name).GetComponent<T>(); }
+
+    [Fact]
+    public void J77_Ads()
+    {
+        using GameServer server = GameServer.Start();
+        Play.Start(Scenes.Boot);
+        Player.Wait(2f);
+        PlayerPrefs.SetInt("inter_rate_menu", 100);
+        // シーンのバナーに合わせる物（インスペクターでカメラをつないだもの）
+        Scenes.Extra = () =>
+        {
+            BannerAnchor anchor = Kit.Add<BannerAnchor>("BannerAnchor", Scenes.Current.World);
+            anchor.main_camera = Player.Find("tk2dCamera").GetComponent<Camera>();
+            anchor.ui_camera = Player.Find("UICamera").GetComponent<Camera>();
+        };
+        Enter("Garvilia_2");
+        // サーバーの設定：上下のバナーはウェブビュー（サーバーのページ）、レクタングルは Nend、アイコンはウェブビュー
+        WebViewObject bottom = Ad<WebViewObject>("WebViewAdBanner00"), top = Ad<WebViewObject>("WebViewAdBanner01");
+        Assert.True(bottom.Visible && top.Visible);
+        Assert.Equal("<html><body>広告：actkey/webview/banner/footer.php</body></html>", bottom.Page);
+        Assert.Equal(ServerExamination.BaseURL + "webview/banner/header.php?os=android&aid=YOUR_APP_ID&type=banner", top.Url);
+        Assert.Contains("webview/icon.php?os=android&aid=YOUR_APP_ID&type=icon&iconsize=", Ad<WebViewObject>("WebViewAdIcon00").Url);
+        NendAdBanner rectangle = Ad<NendAdBanner>("NendAdRectangle00");
+        Assert.False(rectangle.IsShown);
+        // 上のバナーの下端：端末の縮尺（Android のスタンドインでは 1）× 高さ 50 とサーバーの toolpos 20
+        Assert.Equal(Screen.height - 70f, Player.Find("BannerAnchor").transform.position.y);
+
+        // メニューを開くとバナーを隠し、閉じると戻してインタースティシャル（読み込み済み）を出す
+        int shown = NendAdInterstitial.Instance.ShownCount;
+        Player.Tap("MenuBtn");
+        Assert.False(bottom.Visible || top.Visible);
+        Player.Tap("CloseMenuBtn");
+        Assert.True(bottom.Visible && top.Visible);
+        Assert.Equal(shown + 1, NendAdInterstitial.Instance.ShownCount);
+
+        // クリアのジョイント：レクタングルを出し、バナーを隠す
+        Scenes.Current.Door.RestrictionOff();
+        Player.Tap("Door");
+        Player.Wait(2f);
+        Player.Tap("DoorsBack");
+        Player.Wait(0.5f);
+        Assert.True(Player.Find("Joint").activeSelf && rectangle.IsShown);
+        Assert.False(bottom.Visible || top.Visible);
+
+        // 課金のステージ、買った後：広告は出ない
+        foreach (var (stage, charging) in new[] { ("Charges_1", ""), ("Garvilia_2", "true") })
+        {
+            PlayerPrefs.SetString("Charging", charging);
+            Enter(stage);
+            Assert.False(Ad<WebViewObject>("WebViewAdBanner00").Visible || Ad<WebViewObject>("WebViewAdBanner01").Visible);
+        }
+        Assert.Empty(Engine.Errors);
+    }
+
+    [Fact]
+    public void J78_Hint()
+    {
+        using GameServer server = GameServer.Start();
+        Play.Start(Scenes.Boot);
+        Player.Wait(2f);
+        // 通しのステージ番号（灰原の 3 は 9、課金の 5 は 35）、買った後は広告なしのページ
+        foreach (var (stage, charging, query) in new[] { ("Haibara_3", "", "stage=9&adenable=adon"), ("Charges_5", "true", "stage=35&adenable=adoff") })
+        {
+            PlayerPrefs.SetString("Charging", charging);
+            Enter(stage);
+            Player.Tap("MenuBtn");
+            Player.Tap("HintBtn");
+            WebViewObject page = Ad<WebViewObject>("HintView");
+            Assert.True(page.Visible && Player.Find("Hint").activeSelf);
+            Assert.Equal(ServerExamination.MiladexURL + "hint.php?os=android&" + query, page.Url);
+            Assert.Equal("<html><body>ヒント：ステージ " + query.Split('=', '&')[1] + "</body></html>", page.Page);
+            Player.Tap("HintCloseBtn");
+            Assert.False(page.Visible || Player.Find("Hint").activeSelf);
+        }
         Assert.Empty(Engine.Errors);
     }
 }
