@@ -118,7 +118,7 @@ public class PeripheralTests
         Assert.True(bottom.Visible && top.Visible);
         Assert.Equal(shown + 1, NendAdInterstitial.Instance.ShownCount);
 
-        // クリアのジョイント：レクタングルを出し、バナーを隠す
+        // クリアのジョイント：レクタングルを出し、バナーを隠す。クリアの記録はサーバーへ
         Scenes.Current.Door.RestrictionOff();
         Player.Tap("Door");
         Player.Wait(2f);
@@ -126,6 +126,7 @@ public class PeripheralTests
         Player.Wait(0.5f);
         Assert.True(Player.Find("Joint").activeSelf && rectangle.IsShown);
         Assert.False(bottom.Visible || top.Visible);
+        Assert.NotNull(server.WaitFor("/actkey/clear_update.php?os=android&aid=YOUR_APP_ID&clearstage=2"));
 
         // 課金のステージ、買った後：広告は出ない
         foreach (var (stage, charging) in new[] { ("Charges_1", ""), ("Garvilia_2", "true") })
