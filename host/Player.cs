@@ -1,6 +1,7 @@
 // The host's commands: what a player does on the phone (tap, press a button, tilt, wait), turned
 // into the engine's input, NGUI's event dispatch (UICamera's part) and frames on the clock.
 using System;
+using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
 using System.Reflection;
@@ -33,11 +34,23 @@ public static class Player
             case "press": Press(w[1], w.Length > 2 ? w[2] : null); break;
             case "tilt": Tilt(F(w[1]), F(w[2]), F(w[3])); break;
             case "wait": Wait(F(w[1])); break;
-            case "scene": Engine.LoadScene(w[1]); Engine.Step(); break;
+            case "scene":
+                if (Locked(w[1])) break;
+                Engine.LoadScene(w[1]);
+                Engine.Step();
+                break;
             case "prefs": Console.WriteLine(System.IO.File.ReadAllText(System.IO.Path.Combine(Application.persistentDataPath, "playerprefs.json"))); break;
             default: Console.WriteLine("? " + line); break;
         }
         ShowText();
+        return true;
+    }
+
+    /// <summary>課金のステージは買った後だけ（ストアの答えをホストは変えない）</summary>
+    public static bool Locked(string scene)
+    {
+        if (!scene.StartsWith("Charges") || EscapeGameData.EscapeGame.IsCharged()) return false;
+        Console.WriteLine("(" + scene + " is in the charged room: buy it on StageSelect first)");
         return true;
     }
 
@@ -114,7 +127,8 @@ public static class Player
 
     /// <summary>
     /// インスペクターでメソッドにつながれた NGUI のボタンを押す。
-    /// trigger はボタンの物の名前（UIEventTrigger.current になる）
+    /// trigger はボタンの物の名前（UIEventTrigger.current になる）。シーンにあるボタンなら、
+    /// 画面に出ていてコライダーが効いていて、そのメソッドにつながっているときだけ押せる
     /// </summary>
     public static void Press(string target, string trigger = null)
     {
@@ -129,13 +143,24 @@ public static class Player
             Engine.Step();
             return;
         }
+        MethodInfo m = type.GetMethod(method, BindingFlags.Instance | BindingFlags.Public, null, Type.EmptyTypes, null);
+        if (m == null) { Console.WriteLine("(no method " + target + ")"); return; }
         UIEventTrigger before = UIEventTrigger.current;
         if (trigger != null)
         {
             GameObject t = Find(trigger) ?? Kit.Obj(trigger);
             UIEventTrigger.current = t.GetComponent<UIEventTrigger>() ?? t.AddComponent<UIEventTrigger>();
+            List<EventDelegate> bound = UIEventTrigger.current.onClick;
+            var call = (EventDelegate.Callback)Delegate.CreateDelegate(typeof(EventDelegate.Callback), c, m);
+            if (bound.Count > 0 && (!t.activeInHierarchy || !t.GetComponents<Collider>().Any(x => x.enabled) || !bound.Any(d => d.Equals(call))))
+            {
+                Console.WriteLine("(" + trigger + " cannot press " + target + ")");
+                UIEventTrigger.current = before;
+                Engine.Step();
+                return;
+            }
         }
-        try { type.GetMethod(method, BindingFlags.Instance | BindingFlags.Public, null, Type.EmptyTypes, null).Invoke(c, null); }
+        try { m.Invoke(c, null); }
         catch (TargetInvocationException e) { Debug.LogException(e.InnerException); }
         finally { UIEventTrigger.current = before; }
         Engine.Step();

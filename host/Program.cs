@@ -16,6 +16,7 @@ public static class Program
 
         using GameServer server = args.Contains("--server") ? GameServer.Start(Environment.GetEnvironmentVariable("GAME_SERVER_URL")) : null;
         args = args.Where(a => a != "--server").ToArray();
+        if (args.Length > 0 && Player.Locked(args[0])) return 1;
         Player.Start(args.Length > 0 ? args[0] : Scenes.Boot);
         string line;
         while ((line = Console.ReadLine()) != null)

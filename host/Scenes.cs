@@ -18,6 +18,12 @@ public static partial class Scenes
         {
             case Boot: BuildBoot(); break;
             case "Title": BuildTitle(); break;
+            case "Opening": BuildOpening(); break;
+            case "StageSelect": BuildStageSelect(); break;
+            case "Ending1": BuildEnding1(); break;
+            case "Ending2": BuildEnding2(); break;
+            case "Result": BuildResult(); break;
+            case "Ending": BuildEndingGallery(); break;
             default:
                 if (IsStage(name)) BuildStage(name);
                 else Console.WriteLine("(this host has no scene named " + name + ")");
