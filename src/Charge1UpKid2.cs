@@ -25,6 +25,6 @@ public class Charge1UpKid2 : MonoBehaviour
         // コライダーを切る
         tooth.ColliderOff();
 
-        Singleton<EscapeGame>.Instance.GameManager.ReceiveEventResult("SetTooth", true);
+        Singleton<EscapeGame>.Instance.GameManager.ReceiveEventResult("isSetTooth", true);
     }
 }
