@@ -39,7 +39,10 @@ public static class Player
                 Engine.LoadScene(w[1]);
                 Engine.Step();
                 break;
-            case "prefs": Console.WriteLine(System.IO.File.ReadAllText(System.IO.Path.Combine(Application.persistentDataPath, "playerprefs.json"))); break;
+            case "prefs":
+                string prefs = System.IO.Path.Combine(Application.persistentDataPath, "playerprefs.json");
+                Console.WriteLine(System.IO.File.Exists(prefs) ? System.IO.File.ReadAllText(prefs) : "{}");
+                break;
             default: Console.WriteLine("? " + line); break;
         }
         ShowText();
