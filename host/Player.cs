@@ -33,6 +33,8 @@ public static class Player
             case "tap": Tap(w[1]); break;
             case "press": Press(w[1], w.Length > 2 ? w[2] : null); break;
             case "tilt": Tilt(F(w[1]), F(w[2]), F(w[3])); break;
+            case "hold": Hold(w[1], F(w[2])); break;
+            case "swipe": Swipe(F(w[1]), F(w[2])); break;
             case "wait": Wait(F(w[1])); break;
             case "scene":
                 if (Locked(w[1])) break;
@@ -75,6 +77,27 @@ public static class Player
     public static void Tilt(float x, float y, float z)
     {
         Engine.Acceleration = new Vector3(x, y, z);
+        Engine.Step();
+    }
+
+    /// <summary>オブジェクトを押したまま seconds 秒待ち、離す</summary>
+    public static void Hold(string name, float seconds)
+    {
+        Engine.Pointer = Find(name);
+        Engine.MouseDown(Engine.Pointer.transform.position);
+        Engine.Wait(seconds);
+        Engine.MouseUp();
+        Engine.Step();
+    }
+
+    /// <summary>指で画面をなぞる（タッチの始まりから dx, dy 離れて終わる）</summary>
+    public static void Swipe(float dx, float dy)
+    {
+        Engine.SetTouches(Engine.MakeTouch(0, Vector2.zero, TouchPhase.Began));
+        Engine.Step();
+        Engine.SetTouches(Engine.MakeTouch(0, new Vector2(dx, dy), TouchPhase.Ended));
+        Engine.Step();
+        Engine.SetTouches();
         Engine.Step();
     }
 

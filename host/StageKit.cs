@@ -45,12 +45,12 @@ public static partial class Scenes
     public static GameObject ItemUp(string name) { return Kit.Obj(name, Current.ItemUpParent); }
 
     /// <summary>
-    /// 場面の物を足す（既定は正面の壁）。NGUI のトリガーがあれば、押したときに呼ぶメソッドをつなぐ
+    /// 場面の物を足す（既定は正面の壁）。onClick があれば、押したときに呼ぶメソッドを NGUI のトリガーにつなぐ（無ければ付ける）
     /// </summary>
     public static T Point<T>(string name, Component parent = null, Func<T, EventDelegate.Callback> onClick = null) where T : Component
     {
         T point = Kit.Add<T>(name, parent ?? Current.Walls.GetChild(0));
-        if (onClick != null) point.GetComponent<UIEventTrigger>().onClick.Add(new EventDelegate(onClick(point)));
+        if (onClick != null) (point.GetComponent<UIEventTrigger>() ?? point.gameObject.AddComponent<UIEventTrigger>()).onClick.Add(new EventDelegate(onClick(point)));
         return point;
     }
 

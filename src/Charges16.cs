@@ -109,7 +109,7 @@ public class Charges16 : GameManager {
 			ItemManager.UseItemViewDisable("ItemKey");
 			DoorLockOff();
 			flag |= StageFlag.isOpenDoor;
-		} else {
+		} else if(ItemManager.IsChooseAnyItemBox()) {
 			string _key = ItemManager.GetUsingItemName();
 			ItemManager.UseItemViewDisable(_key);
 			SerifCharges16.BreakKeySerif();
