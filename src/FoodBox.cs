@@ -17,11 +17,10 @@ public class FoodBox : MonoBehaviour
     }
 
     /// <summary>
-    /// ごはんを消す処理
+    /// ごはんを食べる処理（消すかはステージが決める）
     /// </summary>
     public void EatFood()
     {
-        ActiveExtention.SetActive(food, false);
         SendEatAction();
     }
 

@@ -101,7 +101,11 @@ public class Genta6 : GameManager
 
     public override void ReceiveEventResult(string _tag, bool _result)
     {
-        if (_tag == "EatFood")
+        if (_tag == "RemoveCover" && _result)
+        {
+            UpScreen.ItemUpParent.GetComponentInChildren<FoodBox>(true).RemoveCover();
+        }
+        else if (_tag == "EatFood")
         {
             if (_result)
             {
