@@ -293,7 +293,7 @@ public class HelperTests
         Player.Wait(0.1f);
         Assert.Equal("true", PlayerPrefs.GetString("FromToBadEnd"));
         Assert.False(PlayerPrefs.HasKey("FromToTrueEnd"));
-        Assert.Contains(Engine.Log, l => l.StartsWith("ログ送信---->http://127.0.0.1:8642/") && l.EndsWith("&clearstage=21"));
+        Assert.Contains(Engine.Log, l => l.StartsWith("ログ送信---->http://127.0.0.1:") && l.EndsWith("&clearstage=21"));
         Player.Wait(2.5f);
         Assert.True(black.gameObject.activeSelf && black.alpha == 0f && !black.GetComponent<BoxCollider>().enabled);
 

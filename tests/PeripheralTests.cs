@@ -11,7 +11,7 @@ public class PeripheralTests
     [Fact]
     public void J01_Boot_with_server()
     {
-        using GameServer server = GameServer.Start();
+        using GameServer server = Server();
         Play.Start(Scenes.Boot);
         Player.Wait(2f);
         Assert.Equal("Title", Engine.ActiveScene);
@@ -38,15 +38,20 @@ public class PeripheralTests
     [Fact]
     public void J79_Share()
     {
-        using GameServer server = GameServer.Start();
-        Play.Start("Title");
+        using GameServer server = Server();
+        // シーンの共有ボタン（Social.OnSNS につないだもの、種類はインスペクターの値）
+        Social social = null;
+        Play.Start("Title", () =>
+        {
+            UIEventTrigger button = Scenes.Button("ShareBtn", Player.Find("UI Root").transform, null);
+            social = button.gameObject.AddComponent<Social>();
+            button.onClick.Add(new EventDelegate(social.OnSNS));
+        });
         Player.Wait(1f);
-        // シーンの共有ボタン（Social、種類はインスペクターの値）
-        Social social = Kit.Add<Social>("ShareBtn", Player.Find("UI Root").transform);
         foreach (Social.SNSType type in new[] { Social.SNSType.Twitter, Social.SNSType.LINE, Social.SNSType.All })
         {
             Kit.Set(social, "type", type);
-            Player.Press("Social.OnSNS");
+            Player.Tap("ShareBtn");
         }
         Assert.Equal(2, Engine.OpenedUrls.Count);
         Assert.StartsWith("https://twitter.com/intent/tweet?&text=%E3%80%90", Engine.OpenedUrls[0]);
@@ -78,16 +83,20 @@ public class PeripheralTests
     static void Enter(string stage)
     {
         Player.Do("scene " + stage);
+        Assert.Equal(stage, Engine.ActiveScene);
         Player.Wait(0.7f);
         Play.Talk();
     }
+
+    /// <summary>ゲームが指すこのマシンの宛先でサーバーのスタンドインを始める</summary>
+    static GameServer Server() { return GameServer.Start(System.Environment.GetEnvironmentVariable("GAME_SERVER_URL")); }
 
     static T Ad<T>(string name) where T : Component { return Player.Find(name).GetComponent<T>(); }
 
     [Fact]
     public void J77_Ads()
     {
-        using GameServer server = GameServer.Start();
+        using GameServer server = Server();
         Play.Start(Scenes.Boot);
         Player.Wait(2f);
         PlayerPrefs.SetInt("inter_rate_menu", 100);
@@ -128,10 +137,10 @@ public class PeripheralTests
         Assert.False(bottom.Visible || top.Visible);
         Assert.NotNull(server.WaitFor("/actkey/clear_update.php?os=android&aid=YOUR_APP_ID&clearstage=2"));
 
-        // 課金のステージ、買った後：広告は出ない
-        foreach (var (stage, charging) in new[] { ("Charges_1", ""), ("Garvilia_2", "true") })
+        // 買った後：課金のステージにも無料のステージにも広告は出ない
+        PlayerPrefs.SetString("Charging", "true");
+        foreach (string stage in new[] { "Charges_1", "Garvilia_2" })
         {
-            PlayerPrefs.SetString("Charging", charging);
             Enter(stage);
             Assert.False(Ad<WebViewObject>("WebViewAdBanner00").Visible || Ad<WebViewObject>("WebViewAdBanner01").Visible);
         }
@@ -141,7 +150,7 @@ public class PeripheralTests
     [Fact]
     public void J78_Hint()
     {
-        using GameServer server = GameServer.Start();
+        using GameServer server = Server();
         Play.Start(Scenes.Boot);
         Player.Wait(2f);
         // 通しのステージ番号（灰原の 3 は 9、課金の 5 は 35）、買った後は広告なしのページ

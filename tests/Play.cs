@@ -11,7 +11,11 @@ public static class Play
 {
     static Play()
     {
-        Environment.SetEnvironmentVariable("GAME_SERVER_URL", "http://127.0.0.1:8642/");
+        // ポートはこのプロセスだけのもの（同時に走る他のテストのサーバーのスタンドインと混ざらない）
+        var free = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);
+        free.Start();
+        Environment.SetEnvironmentVariable("GAME_SERVER_URL", "http://127.0.0.1:" + ((System.Net.IPEndPoint)free.LocalEndpoint).Port + "/");
+        free.Stop();
         Engine.Echo = false;
     }
 
