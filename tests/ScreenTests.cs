@@ -61,14 +61,16 @@ public class ScreenFlowTests
     {
         Play.Start("Opening");
         Player.Wait(1f);
-        Assert.Equal("Opening「オープニング」1/11", Scenes.TextWindowText());
+        Assert.Equal("Opening「オープニング」1/12", Scenes.TextWindowText());
         SpriteRenderer basement = Player.Find("op_bg_02").GetComponent<SpriteRenderer>();
-        while (Scenes.TextWindowText() != "Opening「オープニング」11/11") Player.Tap("UIActionBtn");
+        while (Scenes.TextWindowText() != "Opening「オープニング」11/12") Player.Tap("UIActionBtn");
         // 10 番（0 から数えて）の行で暗くなり、地下室の絵に替わって明ける
         Assert.False(basement.enabled);
         Player.Wait(1.2f);
         Assert.True(basement.enabled);
         Assert.Equal(0f, Player.Find("Fade").GetComponent<UISprite>().alpha);
+        // 明けると次の行へ進む
+        Assert.Equal("Opening「オープニング」12/12", Scenes.TextWindowText());
         TalkTo("StageSelect");
         Assert.Empty(Engine.Errors);
     }
