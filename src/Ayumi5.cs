@@ -217,8 +217,9 @@ public class Ayumi5 : GameManager
     {
         if (openDoorFlag)
         {
+            //開いた後のタップでは何もしない
+            if (door.IsOpenDoor) return;
             base.OpenDoor();
-            door.DoorSE();
             FlowRoomWater();
         }
         else
