@@ -13,15 +13,13 @@ namespace StandIn
 {
     public sealed class GameServer : IDisposable
     {
-        /// <summary>ホストとテストがゲームに渡す宛先（GAME_SERVER_URL）</summary>
-        public const string Url = "http://127.0.0.1:8642/";
         public const string ShareText = "拡散の文章（サーバーのスタンドイン）";
 
         readonly HttpListener m_Listener = new HttpListener();
         readonly List<string> m_Requests = new List<string>();
 
-        /// <summary>url（127.0.0.1 のもの）で受け付けを始める</summary>
-        public static GameServer Start(string url = Url)
+        /// <summary>ゲームが指す宛先 url（GAME_SERVER_URL、127.0.0.1 のもの）で受け付けを始める</summary>
+        public static GameServer Start(string url)
         {
             if (!url.EndsWith("/")) url += "/";
             if (new Uri(url).Host != "127.0.0.1") throw new ArgumentException("the server stand-in listens on 127.0.0.1 only: " + url);
