@@ -22,7 +22,7 @@ public class ChessTenkey : PanelTenkey
     {
 		string resutl = spriteNameList[count[TouchedNo]];
 		tenkeyDisplay[TouchedNo].spriteName = resutl;
-		base.DisplayChange();
+		if (答え合わせのタイプ == AnswerCheckType.自動で答え合わせ) AnswerChecker();
 	}
 
 	public override void AnswerChecker()

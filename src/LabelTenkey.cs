@@ -140,7 +140,7 @@ public class LabelTenkey : MonoBehaviour
 
     protected virtual void DownCount()
     {
-        count[TouchedNo] = count[TouchedNo] != -1 ? count[TouchedNo] - 1 : カウント上限値 - 1;
+        count[TouchedNo] = count[TouchedNo] > 0 ? count[TouchedNo] - 1 : カウント上限値;
         DisplayChange();
     }
 

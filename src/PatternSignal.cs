@@ -41,6 +41,7 @@ public class PatternSignal : MonoBehaviour {
 
     void Signal()
     {
+        if (シグナル表示 == PlayOrStop.停止) return;
         image.sprite = sprite[count];
         if (count == sprite.Count-1)
         {

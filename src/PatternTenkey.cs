@@ -177,13 +177,13 @@ public class PatternTenkey : MonoBehaviour
         if (テンキーにランプがあるか == IsTenkeyLamp.ある)
         {
 			tenkeyErrorLamp.spriteName = "tenkey_error_on";
-			Invoke("LightOffErrorLamp", 0.8f);
 		}
+		Invoke("LightOffErrorLamp", 0.8f);
 	}
 
 	private void LightOffErrorLamp()
 	{
-		tenkeyErrorLamp.spriteName = "tenkey_error_off";
+		if (テンキーにランプがあるか == IsTenkeyLamp.ある) tenkeyErrorLamp.spriteName = "tenkey_error_off";
 
 		btn.ForEach(t =>
 		{

@@ -148,7 +148,7 @@ public class Tenkey : MonoBehaviour
             {
                 upCountBtn[i].InVailCollider();
             }
-			if (!downCountBtn[i].IsNull())
+			if (i < downCountBtn.Count && !downCountBtn[i].IsNull())
             {
                 downCountBtn[i].InVailCollider();
             }
