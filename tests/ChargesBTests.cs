@@ -92,19 +92,6 @@ public class ChargesBTests
     }
 
     [Fact]
-    public void J64_Charges_18()
-    {
-        Play.Stage("Charges_18", () => Keypad(3, 1, 2));
-        Enter("Tenkey", 3, 1, 0);
-        Assert.Equal("共通「コナン不正解」", Scenes.TextWindowText());
-        Close();
-        Player.Wait(1f);
-        Enter("Tenkey", 3, 1, 2);
-        Assert.True(Scenes.Current.Door.IsRestriction);
-        Leave("Charges_18");
-    }
-
-    [Fact]
     public void J62_Charges_16()
     {
         Play.Stage("Charges_16", () =>
@@ -141,10 +128,10 @@ public class ChargesBTests
         Player.Tap("OwnItemBox1");
         Player.Tap("Door");
         Assert.Equal("Charges_16「鍵が折れる」", Scenes.TextWindowText());
+        Assert.False(Player.Find("OwnItem1").GetComponent<UISprite>().enabled);
         Play.Talk();
         Player.Tap("OwnItemBox2");
         Leave("Charges_16", 2);
-        Assert.False(Player.Find("OwnItem1").GetComponent<UISprite>().enabled);
     }
 
     [Fact]
@@ -167,6 +154,19 @@ public class ChargesBTests
         Assert.False(Player.Find("BG_Pattern").activeSelf);
         Enter("Number", 1, 1, 2);
         Leave("Charges_17");
+    }
+
+    [Fact]
+    public void J64_Charges_18()
+    {
+        Play.Stage("Charges_18", () => Keypad(3, 1, 2));
+        Enter("Tenkey", 3, 1, 0);
+        Assert.Equal("共通「コナン不正解」", Scenes.TextWindowText());
+        Close();
+        Player.Wait(1f);
+        Enter("Tenkey", 3, 1, 2);
+        Assert.True(Scenes.Current.Door.IsRestriction);
+        Leave("Charges_18");
     }
 
     [Fact]
@@ -297,6 +297,32 @@ public class ChargesBTests
     }
 
     [Fact]
+    public void J72_Charges_26()
+    {
+        Play.Stage("Charges_26", () =>
+        {
+            // パネルのテンキー（物の名前 PanelTenkey を付けて結果を送る）、OK で答え合わせ
+            PanelTenkey pad = Keys.Counter<PanelTenkey>(3, 3, true);
+            var sprites = new List<Sprite>();
+            for (int i = 0; i < 4; i++) sprites.Add(new Sprite { name = "st56_panel_" + i });
+            Kit.Set(pad, "panelSprite", sprites);
+            Kit.Set(pad, "結果の送信方式", "タグ付きで送信する");
+            Kit.Set(pad, "answer", new[] { 2, 0, 1 });
+            Kit.Set(Scenes.Current.Manager, "bgTenkey", new[] { Scenes.Point<ZoomPoint>("BG_Box") });
+            // 箱の中の鍵
+            GameObject box = Kit.Obj("BoxInside", Wall, 0f, false);
+            Item("ItemKey", "ItemKey", box.transform);
+            Kit.Set(Scenes.Current.Manager, "boxInside", box);
+        });
+        Keys.Enter("Tenkey", "Key0", "Key0", "Key2", "OK");
+        Assert.Equal("st56_panel_2", Keys.Sprite("Display0"));
+        Close();
+        Player.Tap("ItemKey");
+        Player.Tap("OwnItemBox1");
+        Leave("Charges_26", 2);
+    }
+
+    [Fact]
     public void J73_Charges_27()
     {
         Play.Stage("Charges_27", () =>
@@ -347,7 +373,7 @@ public class ChargesBTests
     [Fact]
     public void J75_Charges_29()
     {
-        UISprite black = null;
+        TweenAlpha fade = null;
         Play.Stage("Charges_29", () =>
         {
             Charges29 manager = Manager<Charges29>();
@@ -359,18 +385,19 @@ public class ChargesBTests
             Kit.Set(manager, "fakeDoors", new[] { fake });
             Kit.Set(manager, "rotatingSprite", Off(Kit.Add<TweenAlpha>("Rotating", Wall)));
             // 暗転のフェードが黒くなりきると WhiteIn
-            black = Kit.Add<UISprite>("BlackFade", Scenes.Current.UI);
-            TweenAlpha fade = Off(black.gameObject.AddComponent<TweenAlpha>());
-            fade.from = 0f;
-            fade.AddOnFinished(() => { if (black.alpha == 1f) manager.WhiteIn(); });
+            fade = Keys.Fade("BlackFade", Scenes.Current.UI);
+            fade.AddOnFinished(() => { if (Keys.Alpha(fade) == 1f) manager.WhiteIn(); });
             Kit.Set(manager, "fade", fade);
+            // ドアは始めから開けられる（偽の奥へも正面でドアを開けて入る）
             Kit.Set(Scenes.Current.Door, "stageState", "戸開き可");
         });
         Player.Tap("Door");
         Player.Wait(2f);
         Player.Tap("DoorsBack Fake");
-        Player.Wait(2.5f);
-        Assert.Equal(0f, black.alpha);
+        Player.Wait(0.9f);
+        Assert.True(Keys.Alpha(fade) > 0.8f);
+        Player.Wait(1.6f);
+        Assert.Equal(0f, Keys.Alpha(fade));
         Assert.False(Scenes.Current.Door.IsOpenDoor);
         Player.Swipe(-200, 0);
         Player.Wait(2.5f);
