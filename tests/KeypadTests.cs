@@ -291,9 +291,7 @@ public class KeypadTests
         Play.Stage("Charges_11", () =>
         {
             PatternTenkey3D pad = Scenes.Point<PatternTenkey3D>("PatternTenkey3D");
-            var buttons = Enumerable.Range(0, 2).Select(i => Scenes.Point<PushPatternBtn3D>("Lamp" + i, pad)).ToList();
-            buttons.ForEach(b => { b.gameObject.AddComponent<SpriteRenderer>(); Kit.Set(b, "pearent", pad); Kit.Set(b, "除去したい文字列", "Lamp"); });
-            Kit.Set(pad, "btn", buttons.Select(b => b.GetComponent<SpriteRenderer>()));
+            Keys.Buttons3D(pad, "Lamp", 2);
             Kit.Set(pad, "answer", new[] { 1, 1, 0 });
             Kit.Set(pad, "答え合わせするカウント", 3);
             Kit.Set(pad, "テンキーにランプがあるか", "ある");

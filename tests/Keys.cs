@@ -95,6 +95,30 @@ public static class Keys
         foreach (string b in buttons) Player.Tap(b);
     }
 
+    /// <summary>3D のパターンのボタン {name}0..n-1（離したときに押される）</summary>
+    public static void Buttons3D(PatternTenkey3D pad, string name, int n)
+    {
+        var buttons = Enumerable.Range(0, n).Select(i => Scenes.Point<PushPatternBtn3D>(name + i, pad)).ToList();
+        buttons.ForEach(b => { b.gameObject.AddComponent<SpriteRenderer>(); Kit.Set(b, "pearent", pad); Kit.Set(b, "除去したい文字列", name); });
+        Kit.Set(pad, "btn", buttons.Select(b => b.GetComponent<SpriteRenderer>()));
+    }
+
+    /// <summary>数字のテンキーを開いて桁ごとに押し、OK を押す</summary>
+    public static void Dial(params int[] digits)
+    {
+        Player.Tap("BG_Tenkey");
+        for (int i = 0; i < digits.Length; i++) Tap("Key" + i, digits[i]);
+        Player.Tap("OK");
+    }
+
+    /// <summary>台詞を読み終え、アップ画面を閉じる</summary>
+    public static void Close()
+    {
+        Play.Talk();
+        Player.Tap("ZoomCloseBtn");
+        Player.Wait(0.3f);
+    }
+
     /// <summary>その物のコライダーが効いているか</summary>
     public static bool Pressable(string name)
     {
