@@ -39,17 +39,6 @@ public class AyumiTests
         if (twice) Player.Tap("OwnItemBox" + n);
     }
 
-    /// <summary>開いたドアを通る</summary>
-    static void Leave(string stage)
-    {
-        Player.Tap("Door");
-        Player.Wait(2f);
-        Player.Tap("DoorsBack");
-        Player.Wait(0.5f);
-        Assert.Equal("Clear", PlayerPrefs.GetString(stage));
-        Assert.Empty(Engine.Errors);
-    }
-
     [Fact]
     public void J41_Ayumi_1()
     {
@@ -89,7 +78,7 @@ public class AyumiTests
         Player.Wait(4f);
         Assert.Equal("Ayumi_1「火が消える」", Scenes.TextWindowText());
         Play.Talk();
-        Leave("Ayumi_1");
+        Play.Leave("Ayumi_1");
     }
 
     [Fact]
@@ -136,7 +125,7 @@ public class AyumiTests
         Assert.True(Player.Find("a_st2_plate_0").GetComponent<SpriteRenderer>().enabled);
         Player.Tap("a_st2_spike_0b");
         Assert.False(Player.Find("OwnItem1").GetComponent<UISprite>().enabled);
-        Leave("Ayumi_2");
+        Play.Leave("Ayumi_2");
     }
 
     /// <summary>
@@ -201,7 +190,7 @@ public class AyumiTests
         Assert.Equal("共通「歩美正解」", Scenes.TextWindowText());
         Play.Talk();
         Player.Wait(1.5f);
-        Leave("Ayumi_3");
+        Play.Leave("Ayumi_3");
     }
 
     /// <summary>指 fingers 本で画面を上から下へなぞる</summary>
@@ -269,7 +258,7 @@ public class AyumiTests
         Select(1);
         Player.Tap("Door");
         Assert.True(Scenes.Current.Door.IsRestriction);
-        Leave("Ayumi_4");
+        Play.Leave("Ayumi_4");
     }
 
     /// <summary>アップ画面 UpTenkey の数字キー Key0, Key1（押すたびに 1 増える）と OK。答えは 1, 2</summary>
@@ -338,7 +327,7 @@ public class AyumiTests
         Player.Tap("Door");
         Player.Wait(2f);
         Assert.Equal(-2.974f, Player.Find("Dolphin").transform.localPosition.y, 3);
-        Leave("Ayumi_5");
+        Play.Leave("Ayumi_5");
         Assert.Equal(sounds + 1, Played("door_open"));
     }
 
@@ -368,6 +357,6 @@ public class AyumiTests
         Player.Tilt(0f, 0.9f, 0f);
         Player.Tap("Door");
         Assert.True(Scenes.Current.Door.IsOpenDoor);
-        Leave("Ayumi_6");
+        Play.Leave("Ayumi_6");
     }
 }

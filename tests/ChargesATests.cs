@@ -70,12 +70,7 @@ public class ChargesATests
     static void Leave(string stage)
     {
         Assert.True(Scenes.Current.Door.IsRestriction);
-        Player.Tap("Door");
-        Player.Wait(2f);
-        Player.Tap("DoorsBack");
-        Player.Wait(0.5f);
-        Assert.Equal("Clear", PlayerPrefs.GetString(stage));
-        Assert.Empty(Engine.Errors);
+        Play.Leave(stage);
     }
 
     /// <summary>close-up のボタン：押すと handler のメソッドが呼ばれる（シーンの EventDelegate）</summary>

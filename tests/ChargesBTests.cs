@@ -57,12 +57,7 @@ public class ChargesBTests
     static void Leave(string stage, int doorTaps = 1)
     {
         Close();
-        for (int i = 0; i < doorTaps; i++) Player.Tap("Door");
-        Player.Wait(2f);
-        Player.Tap("DoorsBack");
-        Player.Wait(0.5f);
-        Assert.Equal("Clear", PlayerPrefs.GetString(stage));
-        Assert.Empty(Engine.Errors);
+        Play.Leave(stage, doorTaps);
     }
 
     /// <summary>タップで拾える 3D の物（アイテム名 = 画像名）。locked なら制限中で始まる</summary>

@@ -40,13 +40,6 @@ public class GarviliaHaibaraTests
         Player.Wait(0.3f);
     }
 
-    static void Cleared(string stage)
-    {
-        Keys.Leave();
-        Assert.Equal("Clear", PlayerPrefs.GetString(stage));
-        Assert.Empty(Engine.Errors);
-    }
-
     [Fact]
     public void J17_Garvilia_1()
     {
@@ -72,7 +65,7 @@ public class GarviliaHaibaraTests
         Player.Tap("BG_FireAnime");
         Player.Wait(1f);
         Assert.True(Unlocked);
-        Cleared("Garvilia_1");
+        Play.Leave("Garvilia_1");
     }
 
     [Fact]
@@ -113,7 +106,7 @@ public class GarviliaHaibaraTests
         Play.Talk();
         Player.Wait(1f);
         Assert.True(Unlocked);
-        Cleared("Garvilia_2");
+        Play.Leave("Garvilia_2");
     }
 
     [Fact]
@@ -144,7 +137,7 @@ public class GarviliaHaibaraTests
         Assert.Equal("共通「コナン正解」", Scenes.TextWindowText());
         Play.Talk();
         Assert.True(Unlocked);
-        Cleared("Garvilia_3");
+        Play.Leave("Garvilia_3");
     }
 
     [Fact]
@@ -172,7 +165,7 @@ public class GarviliaHaibaraTests
         Player.Tap("a_st3_btn_red");
         Player.Wait(0.5f);
         Assert.True(weight.enabled && Unlocked);
-        Cleared("Garvilia_4");
+        Play.Leave("Garvilia_4");
     }
 
     [Fact]
@@ -208,7 +201,7 @@ public class GarviliaHaibaraTests
         Assert.Equal("部屋水減少", Kit.Get<Animator>(Manager, "anime").State);
         Player.Wait(4f);
         Assert.True(Unlocked);
-        Cleared("Garvilia_5");
+        Play.Leave("Garvilia_5");
     }
 
     [Fact]
@@ -233,7 +226,7 @@ public class GarviliaHaibaraTests
         Player.Tap("OK");
         Assert.True(Unlocked);
         Keys.Close();
-        Cleared("Garvilia_6");
+        Play.Leave("Garvilia_6");
     }
     [Fact]
     public void J23_Haibara_1()
@@ -268,7 +261,7 @@ public class GarviliaHaibaraTests
         Assert.Equal(0f, fire.color.a);
         Assert.False(Keys.Pressable("h_st1_can"));
         Assert.True(Unlocked);
-        Cleared("Haibara_1");
+        Play.Leave("Haibara_1");
     }
 
     [Fact]
@@ -318,7 +311,7 @@ public class GarviliaHaibaraTests
         Player.Tap("m_st2_spike_2a");
         Assert.False(Shown("a_st2_plate_2"));
         Assert.True(Unlocked);
-        Cleared("Haibara_2");
+        Play.Leave("Haibara_2");
     }
 
     [Fact]
@@ -376,7 +369,7 @@ public class GarviliaHaibaraTests
         Player.Wait(1f);
         Assert.Equal(100f, Player.Find("k_st3_floor_5").transform.localPosition.y);
         Assert.True(Unlocked);
-        Cleared("Haibara_3");
+        Play.Leave("Haibara_3");
     }
 
     [Fact]
@@ -400,7 +393,7 @@ public class GarviliaHaibaraTests
         Assert.Equal("共通「灰原正解」", Scenes.TextWindowText());
         Assert.True(Unlocked);
         Keys.Close();
-        Cleared("Haibara_4");
+        Play.Leave("Haibara_4");
     }
 
     [Fact]
@@ -479,6 +472,6 @@ public class GarviliaHaibaraTests
         Assert.Equal("共通「灰原正解」", Scenes.TextWindowText());
         Assert.True(Unlocked);
         Keys.Close();
-        Cleared("Haibara_6");
+        Play.Leave("Haibara_6");
     }
 }

@@ -87,17 +87,6 @@ public class GentaMituhikoTests
         Player.Wait(0.3f);
     }
 
-    /// <summary>開いたドアから出る</summary>
-    static void Leave(string stage)
-    {
-        Player.Tap("Door");
-        Player.Wait(2f);
-        Player.Tap("DoorsBack");
-        Player.Wait(0.5f);
-        Assert.Equal("Clear", PlayerPrefs.GetString(stage));
-        Assert.Empty(Engine.Errors);
-    }
-
     [Fact]
     public void J29_Genta_1()
     {
@@ -131,7 +120,7 @@ public class GentaMituhikoTests
         Select("ItemKey");
         Player.Tap("Door");
         Assert.True(Scenes.Current.Door.IsRestriction);
-        Leave("Genta_1");
+        Play.Leave("Genta_1");
     }
 
     [Fact]
@@ -160,7 +149,7 @@ public class GentaMituhikoTests
         Assert.Equal("板が落ちる", board.State);
         Player.Wait(1f);
         Assert.False(board.GetComponent<BoxCollider>().enabled);
-        Leave("Genta_2");
+        Play.Leave("Genta_2");
     }
 
     [Fact]
@@ -184,7 +173,7 @@ public class GentaMituhikoTests
         Assert.StartsWith("Genta_3「穴からの脱出時の台詞」", Scenes.TextWindowText());
         Play.Talk();
         Assert.True(Scenes.Current.Door.IsRestriction);
-        Leave("Genta_3");
+        Play.Leave("Genta_3");
     }
 
     [Fact]
@@ -211,7 +200,7 @@ public class GentaMituhikoTests
         Player.Wait(1f);
         ((Genta4)Manager).DoorBreak();
         Assert.False(Scenes.Current.Door.gameObject.activeSelf);
-        Leave("Genta_4");
+        Play.Leave("Genta_4");
     }
 
     [Fact]
@@ -262,7 +251,7 @@ public class GentaMituhikoTests
         Player.Tap("BG_ItemKey");
         Select("ItemKey");
         Player.Tap("Door");
-        Leave("Genta_5");
+        Play.Leave("Genta_5");
     }
 
     [Fact]
@@ -299,7 +288,7 @@ public class GentaMituhikoTests
         Player.Tap("food");
         Player.Wait(4f);
         Assert.True(Object.FindObjectOfType<Light>().spotAngle >= 115);
-        Leave("Genta_6");
+        Play.Leave("Genta_6");
     }
 
     [Fact]
@@ -326,7 +315,7 @@ public class GentaMituhikoTests
         Select("m_st1_tarai_3");
         Player.Tap("SetTarai");
         Assert.False(Kit.Get<tk2dSprite>(Manager, "fire").gameObject.activeSelf);
-        Leave("Mituhiko_1");
+        Play.Leave("Mituhiko_1");
     }
 
     [Fact]
@@ -385,7 +374,7 @@ public class GentaMituhikoTests
         Assert.True(Player.Find("a_st2_plate_0").GetComponent<SpriteRenderer>().enabled);
         Player.Tap("m_st2_spike_0b");
         Assert.False(Player.Find("a_st2_plate_0").GetComponent<SpriteRenderer>().enabled);
-        Leave("Mituhiko_2");
+        Play.Leave("Mituhiko_2");
     }
 
     [Fact]
@@ -411,7 +400,7 @@ public class GentaMituhikoTests
         Player.Wait(1f);
         Assert.True(ladder.transform.localPosition.x >= 5.44f);
         Assert.True(Scenes.Current.Door.IsRestriction);
-        Leave("Mituhiko_3");
+        Play.Leave("Mituhiko_3");
     }
 
     [Fact]
@@ -451,7 +440,7 @@ public class GentaMituhikoTests
         Assert.True(Scenes.Current.Door.IsRestriction);
         Play.Talk();
         Player.Tap("ZoomCloseBtn");
-        Leave("Mituhiko_4");
+        Play.Leave("Mituhiko_4");
     }
 
     [Fact]
@@ -506,7 +495,7 @@ public class GentaMituhikoTests
         Assert.False(Scenes.Current.Door.IsRestriction);
         Player.Wait(1f);
         Assert.True(Scenes.Current.Door.IsRestriction);
-        Leave("Mituhiko_5");
+        Play.Leave("Mituhiko_5");
     }
 
     [Fact]
@@ -540,6 +529,6 @@ public class GentaMituhikoTests
         Assert.Equal("共通「光彦正解」", Scenes.TextWindowText());
         Play.Talk();
         Player.Tap("ZoomCloseBtn");
-        Leave("Mituhiko_6");
+        Play.Leave("Mituhiko_6");
     }
 }

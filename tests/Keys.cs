@@ -150,13 +150,4 @@ public static class Keys
     }
 
     public static float Alpha(TweenAlpha fade) { return fade.GetComponent<UISprite>().alpha; }
-
-    /// <summary>ドアを開けて奥へ進む</summary>
-    public static void Leave()
-    {
-        Player.Tap("Door");
-        Player.Wait(2f);
-        Player.Tap("DoorsBack");
-        Player.Wait(0.5f);
-    }
 }
