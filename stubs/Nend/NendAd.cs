@@ -8,22 +8,15 @@ using NendUnityPlugin.Common;
 
 namespace NendUnityPlugin.AD
 {
-	public class NendAdBanner : MonoBehaviour
+	/// <summary>バナーとアイコンに共通：読み込みの通知と表示の状態</summary>
+	public abstract class NendAdView : MonoBehaviour
 	{
 		public event EventHandler AdLoaded;
 		public event EventHandler AdReceived;
 		public event EventHandler<NendAdErrorEventArgs> AdFailedToReceive;
 		public event EventHandler AdClicked;
-		public event EventHandler AdBacked;
-
-		NendBannerParam param;
 
 		public bool IsShown { get; private set; }
-
-		public void SetParams(NendBannerParam param)
-		{
-			this.param = param;
-		}
 
 		void Start()
 		{
@@ -42,36 +35,25 @@ namespace NendUnityPlugin.AD
 		}
 	}
 
-	public class NendAdIcon : MonoBehaviour
+	public class NendAdBanner : NendAdView
 	{
-		public event EventHandler AdLoaded;
-		public event EventHandler AdReceived;
-		public event EventHandler<NendAdErrorEventArgs> AdFailedToReceive;
-		public event EventHandler AdClicked;
+		public event EventHandler AdBacked;
 
+		NendBannerParam param;
+
+		public void SetParams(NendBannerParam param)
+		{
+			this.param = param;
+		}
+	}
+
+	public class NendAdIcon : NendAdView
+	{
 		NendIconParam param;
-
-		public bool IsShown { get; private set; }
 
 		public void SetParams(NendIconParam param)
 		{
 			this.param = param;
-		}
-
-		void Start()
-		{
-			if (AdLoaded != null) AdLoaded(this, EventArgs.Empty);
-			if (AdReceived != null) AdReceived(this, EventArgs.Empty);
-		}
-
-		public void Show()
-		{
-			IsShown = true;
-		}
-
-		public void Hide()
-		{
-			IsShown = false;
 		}
 	}
 
