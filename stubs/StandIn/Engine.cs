@@ -48,7 +48,6 @@ namespace StandIn
         }
 
         public static string ActiveScene { get { return s_ActiveScene; } }
-        public static float Time { get { return s_Time; } }
 
         #endregion
 

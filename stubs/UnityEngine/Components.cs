@@ -72,12 +72,10 @@ namespace UnityEngine
         AnimationClip m_Clip;
 
         public AnimationClip clip { get { return m_Clip ?? (m_Clip = new AnimationClip { name = name }); } }
-        public string LastPlayed { get; private set; }
         public bool isPlaying { get { return Time.time < m_Until; } }
         public bool Play() { return Play(clip.name); }
         public bool Play(string animation)
         {
-            LastPlayed = animation;
             m_Until = Time.time + Length;
             return true;
         }
