@@ -129,10 +129,7 @@ public class PeripheralTests
 
         // クリアのジョイント：レクタングルを出し、バナーを隠す。クリアの記録はサーバーへ
         Scenes.Current.Door.RestrictionOff();
-        Player.Tap("Door");
-        Player.Wait(2f);
-        Player.Tap("DoorsBack");
-        Player.Wait(0.5f);
+        Play.ThroughDoor();
         Assert.True(Player.Find("Joint").activeSelf && rectangle.IsShown);
         Assert.False(bottom.Visible || top.Visible);
         Assert.NotNull(server.WaitFor("/actkey/clear_update.php?os=android&aid=YOUR_APP_ID&clearstage=2"));

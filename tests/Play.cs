@@ -36,13 +36,19 @@ public static class Play
         Talk();
     }
 
-    /// <summary>開けられるドアを開けて奥へ進む：保存は Clear、エラーは無い</summary>
-    public static void Leave(string stage, int doorTaps = 1)
+    /// <summary>開けられるドアを開けて奥へ進む</summary>
+    public static void ThroughDoor(int doorTaps = 1)
     {
         for (int i = 0; i < doorTaps; i++) Player.Tap("Door");
         Player.Wait(2f);
         Player.Tap("DoorsBack");
         Player.Wait(0.5f);
+    }
+
+    /// <summary>ドアを通って奥へ：保存は Clear、エラーは無い</summary>
+    public static void Leave(string stage, int doorTaps = 1)
+    {
+        ThroughDoor(doorTaps);
         Xunit.Assert.Equal("Clear", PlayerPrefs.GetString(stage));
         Xunit.Assert.Empty(Engine.Errors);
     }

@@ -150,10 +150,7 @@ public class ScreenFlowTests
     static void ThroughTheDoor()
     {
         Scenes.Current.Door.RestrictionOff();
-        Player.Tap("Door");
-        Player.Wait(2f);
-        Player.Tap("DoorsBack");
-        Player.Wait(0.5f);
+        Play.ThroughDoor();
     }
 
     [Fact]

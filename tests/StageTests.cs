@@ -220,10 +220,7 @@ public class StageTests
             Play.Talk();
         }
         Scenes.Current.Door.RestrictionOff();
-        Player.Tap("Door");
-        Player.Wait(2f);
-        Player.Tap("DoorsBack");
-        Player.Wait(0.5f);
+        Play.ThroughDoor();
         Player.Tap("NextBtn");
         Player.Wait(1f);
         return Engine.ActiveScene;
