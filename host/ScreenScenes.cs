@@ -69,8 +69,6 @@ public static partial class Scenes
         Button("ReportBtn", result, ending.OnReport);
     }
 
-    static readonly string[] FreeRooms = { "Garvilia", "Haibara", "Genta", "Mituhiko", "Ayumi" };
-
     static void BuildStageSelect()
     {
         EscapeGame game = Kit.Add<EscapeGame>("EscapeGame");
@@ -87,8 +85,9 @@ public static partial class Scenes
         UIScrollView scroll = Kit.Add<UIScrollView>("ScrollView", root);
         UICenterOnChild center = Kit.Add<UICenterOnChild>("Pages", scroll);
         Set("scrollview", scroll);
-        for (int k = 0; k < FreeRooms.Length; k++)
-            Add("selectStageBtn", SelectButton("Show" + FreeRooms[k] + "RoomWindow", Kit.Obj("Page" + k, center).transform, select.CallSelectWindow));
+        // Rooms の最後（Charges）はメインルーム
+        for (int k = 0; k < Rooms.Length - 1; k++)
+            Add("selectStageBtn", SelectButton("Show" + Rooms[k] + "RoomWindow", Kit.Obj("Page" + k, center).transform, select.CallSelectWindow));
         UI2DSprite mainRoom = SelectButton("ShowMainRoomWindow", root, select.OnPushMainRoom);
         Add("selectStageBtn", mainRoom);
         Set("selectStageLockMark", Kit.Add<UI2DSprite>("MainRoomLockMark", mainRoom, -0.1f));

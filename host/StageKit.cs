@@ -211,11 +211,7 @@ public static partial class Scenes
         // フェード（シーンの始めに明るくなり、終わりに暗くなる）と入力の盾
         UISprite fadeSprite = Cover<UISprite>("Fade", kit.UI, -9f);
         fadeSprite.GetComponent<BoxCollider>().enabled = false;
-        TweenAlpha fade = fadeSprite.gameObject.AddComponent<TweenAlpha>();
-        fade.from = 1f;
-        fade.to = 0f;
-        fade.duration = 0.5f;
-        fade.enabled = false;
+        TweenAlpha fade = FadeIn(fadeSprite);
         UISprite uiDefence = Cover<UISprite>("UIDefenceCollider", kit.UI, -10f);
 
         Kit.Set(uiManager, "inActivs", new[] { kit.HUD.gameObject, joint, menu, menuCollider, wordsCollider, Kit.Obj("FadeAnime", kit.UI, 0f, false), Kit.Obj("DefenceCollider", kit.UI, 0f, false), hint, tutorial });
