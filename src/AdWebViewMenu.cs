@@ -63,6 +63,11 @@ public class AdWebViewMenu : MonoBehaviour
         {
             IsInStage = EscapeGameData.EscapeGame.IsInStage;
         }
+        else
+        {
+            // ゲームの無い場面：ヒントは無い
+            return;
+        }
 
         uiManager = Singleton<EscapeGameData.EscapeGame>.Instance.UIManager;
         hint = uiManager.InActivs[EscapeGameData.EscapeGame.GetIntEnum(UIManager.InActive.hint)];
@@ -122,7 +127,7 @@ public class AdWebViewMenu : MonoBehaviour
             {
                 adenable = "adoff";
             }
-            string url = PublicMethod.StringBuild(ServerExamination.MiladexURL, "hint.php", "?os=", "android", "&stage=", _stNo, "&adenable=", adenable);
+            string url = PublicMethod.StringBuild(ServerExamination.MiladexURL, "hint.php", "?os=", Constans.OS, "&stage=", _stNo, "&adenable=", adenable);
             webViewObject.LoadURLWithData(url);
             isInit = true;
             webViewObject.SetMargins(0, marginTop, 0, 0);

@@ -147,6 +147,10 @@ public class PeripheralTests
     [Fact]
     public void J78_Hint()
     {
+        // ゲームの無い場面のメニュー：ヒントを作らずに始まる
+        Play.Start("Title", () => Kit.Add<AdWebViewMenu>("HintView"));
+        Player.Wait(0.1f);
+        Assert.Empty(Engine.Errors);
         using GameServer server = Server();
         Play.Start(Scenes.Boot);
         Player.Wait(2f);
