@@ -30,7 +30,13 @@ public class ScreenShot
 		// 1. 毎フレーム描画処理終了後に実行
 		yield return new WaitForEndOfFrame();
 
+		// 書き出しは後のフレーム：前のスクショを消し、新しいファイルができるまで待つ
+		File.Delete(FilePath);
 		Application.CaptureScreenshot(FileName);
+		while (!File.Exists(FilePath))
+		{
+			yield return null;
+		}
 
 		Debug.Log("ScreenshotPath---->" + FilePath);
 
@@ -60,6 +66,7 @@ public class ScreenShot
 		yield return new WaitForEndOfFrame();
 
 		byte[] bytes = shot.EncodeToPNG();
+		Object.Destroy(shot);
 
 		using (FileStream file = new FileStream(FilePath, FileMode.Create))
 		{

@@ -68,8 +68,11 @@ public class PeripheralTests
         Play.Start("Title");
         Player.Wait(1f);
         MonoBehaviour scene = Player.Find<TitleManager>();
-        bool taken = false;
-        scene.StartCoroutine(ScreenShot.ICaptureScreenshot());
+        bool captured = false, taken = false;
+        // 共有用の画面は後のフレームに書かれる：知らせを受けた時にはファイルがある
+        scene.StartCoroutine(ScreenShot.ICaptureScreenshot(() => captured = File.Exists(ScreenShot.FilePath)));
+        Player.Wait(0.2f);
+        Assert.True(captured);
         scene.StartCoroutine(ScreenShot.ITakeScreenShot(() => taken = true));
         Player.Wait(0.2f);
         // エンジンが保存先（GAME_DATA_DIR）に画面の PNG を書き、読み戻せる

@@ -457,6 +457,10 @@ namespace StandIn
         #region フレーム
 
         static GameObject s_MouseDownObject;
+        static readonly List<Action> s_AfterRender = new List<Action>();
+
+        /// <summary>フレームの描画の後にすること（画面の書き出し）</summary>
+        internal static void AfterRender(Action action) { s_AfterRender.Add(action); }
 
         /// <summary>1 フレーム進める</summary>
         public static void Step()
@@ -470,6 +474,9 @@ namespace StandIn
             RunInvokes();
             RunCoroutines(false);
             foreach (MonoBehaviour mb in Running("LateUpdate")) if (mb.isActiveAndEnabled) Call(mb, "LateUpdate");
+            List<Action> rendered = s_AfterRender.ToList();
+            s_AfterRender.Clear();
+            rendered.ForEach(a => a());
             RunCoroutines(true);
             foreach (var p in s_DestroyQueue.Where(p => p.Value <= s_Time + 1e-4f).ToList())
             {

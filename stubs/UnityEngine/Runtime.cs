@@ -66,8 +66,9 @@ namespace UnityEngine
 
         public static void CaptureScreenshot(string filename)
         {
-            // 描画はしないので、画面の大きさの真っ黒な画像を書き出す
-            File.WriteAllBytes(Path.Combine(persistentDataPath, filename), new Texture2D(Screen.width, Screen.height, TextureFormat.RGB24, false).EncodeToPNG());
+            // 描画はしないので、画面の大きさの真っ黒な画像を書き出す（エンジンと同じく、そのフレームの描画の後に：呼んだ時にはまだ無い）
+            string path = Path.Combine(persistentDataPath, filename);
+            Engine.AfterRender(() => File.WriteAllBytes(path, new Texture2D(Screen.width, Screen.height, TextureFormat.RGB24, false).EncodeToPNG()));
         }
     }
 
