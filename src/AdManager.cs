@@ -210,17 +210,25 @@ public class AdManager : Singleton<AdManager>
 
 		if (BannerType == AdType.AdBannerType.Nend) NendBannerInit();
 		else if (BannerType == AdType.AdBannerType.WebView) WebViewBannerInit();
+		else if (BannerType == AdType.AdBannerType.Imobile) ImobileBannerInit();
 
 		//レクタングル広告の初期化処理
 		if (RectangleType == AdType.AdRectangleType.Nend) NendRectangleInit();
 		else if (RectangleType == AdType.AdRectangleType.WebView) WebViewRectangleInit();
+		else if (RectangleType == AdType.AdRectangleType.Imobile) ImobileRectangleInit();
 
 		//インタースティシャル広告の初期化処理
 		if (InterstitialType.HasFlag(AdType.AdInterstitialType.Nend)) NendInterstitialInit();
+		if (InterstitialType.HasFlag(AdType.AdInterstitialType.GoodAd)) GoodAdInit();
+		if (InterstitialType.HasFlag(AdType.AdInterstitialType.Imobile)) ImobileInterstitialInit();
+		if (InterstitialType.HasFlag(AdType.AdInterstitialType.ImobileText)) ImobileTextPopupInit();
 
 		//アイコン広告の初期化
 		if (IconType == AdType.AdIconType.Nend) NendIconInit();
 		else if (IconType == AdType.AdIconType.WebView) WebViewIconInit();
+
+		//ウォール広告の初期化
+		if (WallType == AdType.AdWallType.Imobile) ImobileWallInit();
 	}
 
 	#region TypeCheck
@@ -1348,10 +1356,7 @@ public class AdManager : Singleton<AdManager>
 	{
 		if (imobiledata.RectangleList.Count > 0)
 		{
-			for (int n = 0; n < imobiledata.RectangleList.Count; n++)
-			{
-				ImobileRectangleCreate();
-			}
+			ImobileRectangleCreate();
 		}
 	}
 

@@ -148,6 +148,22 @@ public class PeripheralTests
     }
 
     [Fact]
+    public void J77_Ads_of_each_network()
+    {
+        // i-mobile と GoodAd の設定なら、その広告を作って出す
+        Play.Start("Title");
+        foreach (string mode in new[] { "bannermode", "rectanglemode", "wallmode" }) PlayerPrefs.SetString(mode, "imobile");
+        PlayerPrefs.SetString("interstitialmode", "goodad,imobile");
+        Enter("Garvilia_2");
+        foreach (string view in new[] { "ImobileAdBanner00", "ImobileAdBanner01", "ImobileAdRectangle00", "ImobileInterstitial", "ImobileWal" })
+            Assert.NotNull(Player.Find(view));
+        int movies = GoodAdPlugin.ShownCount;
+        AdManager.Instance.FullScreenAdShow();
+        Assert.Equal(movies + 1, GoodAdPlugin.ShownCount);
+        Assert.Empty(Engine.Errors);
+    }
+
+    [Fact]
     public void J78_Hint()
     {
         // ゲームの無い場面のメニュー：ヒントを作らずに始まる
