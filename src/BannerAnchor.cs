@@ -1,6 +1,6 @@
 /*
  * Aligns this object's y coordinate with a banner edge, in edit mode as well as play mode. Init
- * finds the cameras by name when they are unassigned and sets a screen height from the DPI ratio
+ * finds the cameras it uses by name when they are unassigned and sets a screen height from the DPI ratio
  * plus a saved offset. UpdatePosition maps that height into the main camera's world, or for NGUI
  * into the UI camera's world. It runs at Start and then every LateUpdate unless timing is set.
  */
@@ -36,7 +36,7 @@ public class BannerAnchor : MonoBehaviour {
 		if (main_camera == null) {
 			main_camera = GameObject.Find ("MainCamera").GetComponent<Camera> ();
 		}
-		if (ui_camera == null) {
+		if (ui_camera == null && type == Type.NGUI) {
 			ui_camera = GameObject.Find ("UICamera").GetComponent<Camera> ();
 		}
 

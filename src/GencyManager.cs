@@ -43,7 +43,7 @@ public static class GencyManager
 		// Gency PUSHの呼び出し
 		using (AndroidJavaClass cls_Unity = new AndroidJavaClass("com.unity3d.player.UnityPlayer"))
 		{
-			AndroidJavaObject currentActivity = cls_Unity.GetStatic <AndroidJavaObject> ("currentActivity");
+			using AndroidJavaObject currentActivity = cls_Unity.GetStatic <AndroidJavaObject> ("currentActivity");
 			
 			currentActivity.Call("runOnUiThread", new AndroidJavaRunnable(() => {
 				using (AndroidJavaClass cls = new AndroidJavaClass("com.gency.gcm.GencyGCMUtilities"))
