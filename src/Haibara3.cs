@@ -110,7 +110,7 @@ public class Haibara3 : GameManager
     protected override void UseAccelInfo(Vector3 _accel)
     {
         bool inRegion = (-0.2f <= _accel.x && _accel.x <= 0.2f
-                         || _accel.y >= -0.2f);
+                         && _accel.y <= 0.2f);
 
         bool outRegion = (0.8f <= _accel.x || 0.8f <= _accel.y
                           || _accel.x <= -0.8f);

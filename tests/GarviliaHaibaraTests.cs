@@ -345,6 +345,10 @@ public class GarviliaHaibaraTests
         Player.Tap("OwnItemBox1");
         Player.Tap("Examiner0");
         Assert.Equal("h_st3_tube_mix_1", Item(2));
+        // 傾けたままでは振ったことにならない
+        Player.Tilt(0, 0.9f, 0);
+        Player.Wait(1f);
+        Assert.Equal("h_st3_tube_mix_1", Item(2));
         // 20 回振る
         for (int i = 0; i < 20; i++)
         {
