@@ -35,7 +35,7 @@ public class Mituhiko5Examiner : MonoBehaviour {
     //渡されたベクトルで使う処理
     void UseAccel(Vector3 _accel) {
 
-        bool isZero = _accel.x >= -0.2f && _accel.x <= 0.2f || _accel.y >= -0.2f;
+        bool isZero = _accel.x >= -0.2f && _accel.x <= 0.2f && _accel.y <= 0.2f;
         bool isRegion = _accel.x >= 0.8f || _accel.y >= 0.8f || _accel.x <= -0.8f;
         if (isZero) {
             resetFlag = true;

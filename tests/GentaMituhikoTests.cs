@@ -471,6 +471,10 @@ public class GentaMituhikoTests
             Kit.Set(m, "water", water);
         });
         Player.Tap("BG_Examiner");
+        // 傾けたままでは振ったことにならない
+        Player.Tilt(0, 0.9f, 0);
+        Player.Wait(1f);
+        Assert.Null(Scenes.TextWindowText());
         // 試験管のアップ画面で 20 回振る
         for (int i = 1; i <= 20; i++)
         {
