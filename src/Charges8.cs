@@ -177,7 +177,7 @@ public class Charges8 : GameManager {
     }
 
     void GoToOne_BgBothPin() {
-        bgShortPin.from.z = NowBgLongPinAngle;
+        bgShortPin.from.z = NowBgShortPinAngle;
         bgLongPin.from.z = NowBgLongPinAngle;
         bgShortPin.to.z = 60f;
         bgLongPin.to.z = 60f;
@@ -187,7 +187,7 @@ public class Charges8 : GameManager {
         bgLongPin.PlayForward();
     }
     void GoToSix_BgBothPin() {
-        bgShortPin.from.z = NowBgLongPinAngle;
+        bgShortPin.from.z = NowBgShortPinAngle;
         bgLongPin.from.z = NowBgLongPinAngle;
         bgShortPin.to.z = -90f;
         bgLongPin.to.z = -90f;
