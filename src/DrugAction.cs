@@ -52,7 +52,7 @@ public class DrugAction : MonoBehaviour
         screenPoint = Camera.main.WorldToScreenPoint(this.transform.localPosition);
         float mouseX = Input.mousePosition.x;
         float mouseY = Input.mousePosition.y;
-        offset = this.transform.localPosition - Camera.main.ScreenToWorldPoint(new Vector3(screenPoint.x, screenPoint.y, screenPoint.z));
+        offset = this.transform.localPosition - Camera.main.ScreenToWorldPoint(new Vector3(mouseX, mouseY, screenPoint.z));
     }
 
     /// <summary>
