@@ -16,7 +16,6 @@ public class Charges17Glass : MonoBehaviour {
 		} else {
 			IsInfraredOn = true;
 		}
-		Singleton<EscapeGameData.EscapeGame>.Instance.GameManager.ReceiveEventResult("InfraredSwitch",IsInfraredOn );
 		ChangeGlassSprite();
 		SendSwitchInfo();
 	}
