@@ -180,6 +180,7 @@ public class Garvilia3 : GameManager {
         Invoke( "AllMoveDownFloorBord", 0.3f );
         trueCount = 0;
         memoryResult.Clear();
+        flag &= ~StageFlag.isMatchTenkey;
 
         CoroutineCommon.CallWaitForSeconds( 0.8f, () => UiManager.UIFilterOff() );
     }
