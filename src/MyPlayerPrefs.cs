@@ -96,14 +96,14 @@ public static class MyPlayerPrefs {
 
     public static string GetString(string key) {
         if (playerPrefsHashtable.ContainsKey(key))
-            return playerPrefsHashtable[key].ToString();
+            return Convert.ToString(playerPrefsHashtable[key]);
 
         return null;
     }
 
     public static string GetString(string key, string defaultValue) {
         if (playerPrefsHashtable.ContainsKey(key))
-            return playerPrefsHashtable[key].ToString();
+            return Convert.ToString(playerPrefsHashtable[key]);
 
         playerPrefsHashtable.Add(key, defaultValue);
         hashTableChanged = true;
@@ -208,7 +208,7 @@ public static class MyPlayerPrefs {
 
                 string type = string.Empty;
                 
-                object instance = playerPrefsHashtable[key];
+                object instance = playerPrefsHashtable[key] ?? string.Empty;
                 if (instance.GetType() == typeof(int)) {
                     PlayerPrefs.SetString(key.ToString(), instance.ToString());
                     type = Integer;

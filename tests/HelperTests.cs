@@ -37,6 +37,10 @@ public class HelperTests
         Assert.Equal(0.5f, MyPlayerPrefs.GetFloat("volume"));
         Assert.True(MyPlayerPrefs.GetBoolean("sound"));
         Assert.Equal("歩美", MyPlayerPrefs.GetString("name"));
+        // null の文字列も空として書く
+        MyPlayerPrefs.SetString("memo", null);
+        MyPlayerPrefs.Flush();
+        Assert.Equal(("", ""), (PlayerPrefs.GetString("memo", "x"), MyPlayerPrefs.GetString("memo")));
 
         Session.SetInt("部屋番号", 5);
         Assert.Equal(5, Session.GetInt("部屋番号"));
