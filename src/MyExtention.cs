@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Xml;
 using System.Linq;
 using System;
+using System.Globalization;
 
 
 public static class MyExtention
@@ -404,13 +405,13 @@ public static class MyExtention
 	public static decimal DecimalParse(this XmlDocument _this,string tag){
 		string text = Replace(_this.SelectNodes(tag)[0].InnerText);
 		decimal value = 0;
-		decimal.TryParse(text,out value);
+		decimal.TryParse(text,NumberStyles.Number,CultureInfo.InvariantCulture,out value);
 		return value;
 	}
 	public static float SingleParse(this XmlDocument _this,string tag){
 		string text = Replace(_this.SelectNodes(tag)[0].InnerText);
 		float value = 0;
-		float.TryParse(text,out value);
+		float.TryParse(text,NumberStyles.Float|NumberStyles.AllowThousands,CultureInfo.InvariantCulture,out value);
 		return value;
 	}
 	public static int IntParse(this XmlDocument _this,string tag){
@@ -422,7 +423,7 @@ public static class MyExtention
 	public static float FroatParse(this XmlDocument _this,string tag){
 		string text = Replace(_this.SelectNodes(tag)[0].InnerText);
 		float value = 0;
-		float.TryParse(text,out value);
+		float.TryParse(text,NumberStyles.Float|NumberStyles.AllowThousands,CultureInfo.InvariantCulture,out value);
 		return value;
 	}
 	public static string StringParse(this XmlDocument _this,string tag){
@@ -435,7 +436,7 @@ public static class MyExtention
 		string[] text = Replace(_this.SelectNodes(tag)[0].InnerText).Split(',');
 		decimal[] value = new decimal[text.Length];
 		for(int i = 0;i<text.Length;++i){
-			decimal.TryParse(text[i],out value[i]);
+			decimal.TryParse(text[i],NumberStyles.Number,CultureInfo.InvariantCulture,out value[i]);
 		}
 		return value;
 	}
@@ -443,7 +444,7 @@ public static class MyExtention
 		string[] text = Replace(_this.SelectNodes(tag)[0].InnerText).Split(',');
 		float[] value = new float[text.Length];
 		for(int i = 0;i<text.Length;++i){
-			float.TryParse(text[i],out value[i]);
+			float.TryParse(text[i],NumberStyles.Float|NumberStyles.AllowThousands,CultureInfo.InvariantCulture,out value[i]);
 		}
 		return value;
 	}

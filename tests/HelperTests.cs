@@ -1,3 +1,4 @@
+using System.Globalization;
 using System.Linq;
 using EscapeGameData;
 using StandIn;
@@ -52,6 +53,14 @@ public class HelperTests
         flag.SetFlag(true);
         flag.OffFlag(Lamp.Red);
         Assert.Equal(new[] { false, true, true }, flag.GetFlags());
+
+        // サーバーの XML の小数は端末の言語によらず点で読む
+        var xml = new System.Xml.XmlDocument();
+        xml.LoadXml("<game><open_door_duration>1.5</open_door_duration></game>");
+        CultureInfo culture = CultureInfo.CurrentCulture;
+        CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+        try { Assert.Equal(1.5f, xml.FroatParse("game/open_door_duration")); }
+        finally { CultureInfo.CurrentCulture = culture; }
 
         Assert.True(EscapeGameMethod.AnswerChecker(new object[] { 1, "赤" }, 1, "赤"));
         Assert.False(EscapeGameMethod.AnswerChecker(new object[] { 1, "赤" }, "赤", 1));
