@@ -19,11 +19,8 @@ public class AnimationCompleted2D : BaseObject {
 	public System.Action AnimaEnd{get;set;}
 
 	public virtual void StartUp(Transform parent,Vector3 pos,Action animaend = null){
-		if (animaend != null) {
-			// A null argument keeps the previous callback, so a reused instance may still run the
-			// last caller's AnimaEnd.
-			AnimaEnd = animaend;
-		}
+		// 使い回しでも前の呼び出し元の AnimaEnd は残さない
+		AnimaEnd = animaend;
 	 	//複数アニメーションスプライト順次再生
 		for (int i = 0; i < anima.Length; i++) {
 			anima [i].StopAndResetFrame ();

@@ -229,6 +229,10 @@ public class HelperTests
         fx.StartUp(gen.transform, Vector3.one, () => ended = true);
         Player.Wait(0.1f);
         Assert.True(ended && !fx.gameObject.activeSelf);
+        ended = false;
+        ObjectPool.GetGameObject(effect.gameObject).GetComponent<AnimationCompleted2D>().StartUp(gen.transform, Vector3.one);
+        Player.Wait(0.1f);
+        Assert.False(ended || fx.gameObject.activeSelf);
 
         // 余った控えは間引く
         Player.Wait(1f);
