@@ -53,7 +53,7 @@ public class PublicMethod
 
             yield return null;
         }
-        sprite.gameObject.SetActive(false);
+        sprite.gameObject.SetActive(addalpha);
     }
 
     //フェードイン、フェードアウト
@@ -79,7 +79,7 @@ public class PublicMethod
 
             yield return null;
         }
-        sprite.SetActive(false);
+        sprite.SetActive(addalpha);
     }
 
     // 複数文字列のつなげ
@@ -246,14 +246,14 @@ public class PublicMethod
     public static MyRangeAttribute GetMyRange(Type arg_type, string arg_variable_name)
     {
         return Attribute.GetCustomAttribute(
-        arg_type.GetProperty(arg_variable_name), typeof(MyRangeAttribute)) as MyRangeAttribute;
+        arg_type.GetField(arg_variable_name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic), typeof(MyRangeAttribute)) as MyRangeAttribute;
     }
 
     public static string ConvertEncoding(string arg_str, Encoding arg_enco)
     {
-        byte[] byteStr = Encoding.ASCII.GetBytes(arg_str);
+        byte[] byteStr = Encoding.UTF8.GetBytes(arg_str);
 
-        byte[] byteCon = Encoding.Convert(Encoding.ASCII, arg_enco, byteStr);
+        byte[] byteCon = Encoding.Convert(Encoding.UTF8, arg_enco, byteStr);
         string temp = arg_enco.GetString(byteCon);
         return temp;
     }

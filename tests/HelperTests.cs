@@ -38,6 +38,7 @@ public class HelperTests
         Assert.Equal(0.5f, MyPlayerPrefs.GetFloat("volume"));
         Assert.True(MyPlayerPrefs.GetBoolean("sound"));
         Assert.Equal("歩美", MyPlayerPrefs.GetString("name"));
+        Assert.Equal("歩美", PublicMethod.ConvertEncoding("歩美", System.Text.Encoding.UTF8));
         // null の文字列も空として書く
         MyPlayerPrefs.SetString("memo", null);
         MyPlayerPrefs.Flush();
@@ -96,6 +97,7 @@ public class HelperTests
         Player.Wait(1.2f);
         Assert.Equal(0f, overlay.intensity);
         Assert.False(caption.gameObject.activeSelf || CameraFade.IsActive);
+        Assert.Equal(10f, PublicMethod.GetMyRange(typeof(CameraFade), "trans_interval").MaxF);
         Object.DestroyImmediate(cam);
 
         FadeManager fade = Kit.Add<FadeManager>("FadeManager");
@@ -130,6 +132,11 @@ public class HelperTests
         flush.StartCoroutine(MyEffect.ColorFade(bad[0], 0.5f, 255f, 0f, 0f));
         Player.Wait(0.6f);
         Assert.Equal(new Color(1f, 0f, 0f, 0f), bad[0].color);
+        // 現すフェードは現したまま残す
+        flush.StartCoroutine(PublicMethod.AlphaLerp(bad[0], 0.2f, true));
+        flush.StartCoroutine(PublicMethod.AlphaLerp(black, 0.2f, true));
+        Player.Wait(0.3f);
+        Assert.True(bad[0].gameObject.activeSelf && bad[0].color.a == 1f && black.gameObject.activeSelf && black.alpha == 1f);
         Assert.Empty(Engine.Errors);
     }
 
