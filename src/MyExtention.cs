@@ -136,7 +136,7 @@ public static class MyExtention
 	
 	
 	public static bool IsEqual<T>(this List<T> _lists,List<T> _items) where T : UnityEngine.Object{
-		bool equals = true;
+		bool equals = _lists.Count == _items.Count;
 		for(int index=0;index<_lists.Count&&index<_items.Count;index++){
 			equals &= (_lists[index]==_items[index]);
 		}

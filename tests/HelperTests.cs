@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
 using EscapeGameData;
@@ -222,6 +223,7 @@ public class HelperTests
         Player.Wait(0.1f);
         Assert.Equal(("3", 1f), (texts[0].Text, texts[0].Alpha));
         Assert.Equal(2, Engine.SceneObjects().Count(g => g.name == "NumberText(Clone)"));
+        Assert.False(new List<GameObject> { texts[0].gameObject }.IsEqual(texts.Select(t => t.gameObject).ToList()));
 
         var image = ObjectPool.GetGameObject(after.gameObject).GetComponent<AfterImageUni2D>();
         image.StartUp(new Vector3(5f, 5f, 0f), 0.5f, gen.transform);
