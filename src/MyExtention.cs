@@ -67,7 +67,7 @@ public static class MyExtention
 		return (T)(object)null;
 	}
 	public static int SearchNo<T>(this List<T> _this,string _name)where T : UnityEngine.Object{
-		int no=0;
+		int no=-1;
 		for(int i= 0;i<_this.Count;i++)
 		{
 			if(_name == _this[i].name)
