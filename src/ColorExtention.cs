@@ -45,7 +45,7 @@ public static class ColorExtention {
 	
 	public static void Skelton( this UISprite _this ){
 		Color tmpColor = _this.color;
-		_this.color = new Color( tmpColor.r, tmpColor.g, tmpColor.b, 128 );
+		_this.color = new Color( tmpColor.r, tmpColor.g, tmpColor.b, 128 / (float)255 );
 	}
 	public static void Gray( this tk2dSprite _this ){
 		_this.color = Color.gray;
@@ -84,11 +84,11 @@ public static class ColorExtention {
 		_this.color = new Color(materialColor.r,materialColor.g, materialColor.b, arg_alpha);
 	}
 	
-	public static void SetColor( this Color _this, Color arg_color){
+	public static void SetColor( this ref Color _this, Color arg_color){
 		_this = arg_color;
 	}
 	
-	public static void SetColor( this Color _this, float arg_alpha){
+	public static void SetColor( this ref Color _this, float arg_alpha){
 		_this = new Color(_this.r,_this.g, _this.b, arg_alpha);
 	}
 	

@@ -120,6 +120,12 @@ public class HelperTests
         Player.Wait(0.5f);
         Assert.Equal("", dot.text);
         Assert.False(black.gameObject.activeSelf || loading.gameObject.activeSelf);
+        // 色の書き換えと半透明
+        Color tint = Color.black;
+        tint.SetColor(Color.white);
+        tint.SetColor(0.5f);
+        black.Skelton();
+        Assert.Equal((new Color(1f, 1f, 1f, 0.5f), 128 / 255f), (tint, black.alpha));
 
         // FlushFade（MyEffect.AlphaFade）：3 秒で消えて隠れる
         FlushFade flush = Kit.Add<FlushFade>("Flush");
