@@ -185,6 +185,10 @@ public class HelperTests
         Player.Wait(0.6f);
         Assert.True(arrived && !liner.enabled);
         Assert.Equal(goal.position, liner.transform.position);
+        Vector3 spot = Vector3.one;
+        spot.SetX(2f);
+        spot.SetY(3f);
+        Assert.Equal(new Vector3(2f, 3f, 1f), spot);
 
         // 引き出し：タップで上がり、動く間は当たりが無く、もう一度で戻る
         Player.Tap("Drawer");
