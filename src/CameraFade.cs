@@ -91,7 +91,8 @@ public class CameraFade : Singleton<CameraFade> {
         {
             // It discards an object that duplicates.
             var cameramanage = FindObjectsOfType<CameraFade>().ToList();
-            cameramanage.RemoveAll(obj => obj.GetInstanceID() != GetInstanceID());
+            cameramanage.RemoveAll(obj => obj.GetInstanceID() == GetInstanceID());
+            if (cameramanage.Count > 0) Destroy(gameObject);
         }
     }
 
