@@ -106,6 +106,7 @@ public class ObjectPool : Singleton <ObjectPool> {
         //テーブル
         foreach (var key in pooledGameObjects.Keys)
         {
+            pooledGameObjects[key].RemoveAll(obj => obj == null);
             if (pooledGameObjects[key].Count > max)
             {
                 int count = pooledGameObjects[key].Count - max;
