@@ -123,7 +123,7 @@ public class EscapeGameSave : MonoBehaviour
             Singleton<AdManager>.Instance.BannerHide("上段バナー");
         }
 
-        if (Singleton<AdManager>.Instance.RectangleType == AdType.AdRectangleType.WebView)
+        if (!Singleton<AdManager>.Instance.IsNull() && Singleton<AdManager>.Instance.RectangleType == AdType.AdRectangleType.WebView)
         {
             yield return new WaitForSeconds(waitTimeVisibleJoint);
         }

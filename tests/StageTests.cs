@@ -207,6 +207,12 @@ public class StageTests
         Player.Wait(1f);
         Assert.Equal("Garvilia_2", Engine.ActiveScene);
         Assert.Empty(Engine.Errors);
+        // 広告のマネージャーが無くてもクリアのジョイントが出る
+        Play.Stage("Garvilia_2", () => Player.Find("AdManager").SetActive(false));
+        Scenes.Current.Door.RestrictionOff();
+        Play.ThroughDoor();
+        Assert.True(Player.Find("NextBtn").activeInHierarchy);
+        Assert.Empty(Engine.Errors);
     }
 
     /// <summary>ドアの鍵はステージが開ける（ここでは直接）：開けて奥へ進み、ジョイントの「次へ」</summary>
