@@ -145,7 +145,7 @@ public class PatternTenkey : MonoBehaviour
     private void SendOneAnswer(int _no)
     {
         var sendIndex = inputCount - 1;
-        var resulut = _no == answer[sendIndex];
+        var resulut = sendIndex < answer.Count && _no == answer[sendIndex];
         Singleton<EscapeGameData.EscapeGame>.Instance.GameManager.GetOneAnswerResultForTenkey(resulut);
     }
 

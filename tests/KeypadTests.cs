@@ -374,21 +374,22 @@ public class KeypadTests
     [Fact]
     public void Wrong_pattern_resets_the_buttons_with_or_without_a_lamp()
     {
-        // ランプあり・自動、ランプなし・OK ボタン：違えば 0.8 秒後にボタンが戻り、また押せる
+        // ランプあり・自動、ランプなし・OK ボタン（一つずつ送信、答えより多く押す）：違えば 0.8 秒後にボタンが戻り、また押せる
         foreach (bool lamp in new[] { true, false })
         {
             Play.Stage("Charges_11", () =>
             {
                 PatternTenkey pad = Keys.Pad<PatternTenkey>();
-                PatternButtons(pad, "Pat", 2);
+                PatternButtons(pad, "Pat", lamp ? 2 : 3);
                 Kit.Set(pad, "answer", new[] { 1, 0 });
                 Kit.Set(pad, "答え合わせするカウント", 2);
                 Kit.Set(pad, "テンキーにランプがあるか", lamp ? "ある" : "なし");
                 if (!lamp) Kit.Set(pad, "答え合わせ方式", "Okボタンで");
+                if (!lamp) Kit.Set(pad, "結果送信方式", "一つずつ");
                 if (!lamp) Kit.Set(pad, "okBtn", Keys.Ok<PatternOKBtn>(pad, b => b.SendAnswerCheckSignal).GetComponent<PatternOKBtn>());
             });
             Keys.Enter("Tenkey", "Pat0", "Pat1");
-            if (!lamp) Player.Tap("OK");
+            if (!lamp) { Player.Tap("Pat2"); Player.Tap("OK"); }
             Player.Wait(1f);
             Assert.True(Keys.Pressable("Pat0"));
             Assert.Equal("off", Player.Find("Pat0").GetComponent<UI2DSprite>().sprite2D.name);
