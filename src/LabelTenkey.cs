@@ -121,7 +121,7 @@ public class LabelTenkey : MonoBehaviour
 
     protected virtual void OperateTenkeyBtn()
     {
-        TouchedNo = int.Parse(btnName.Replace(ボタンの名前, string.Empty));
+        TouchedNo = int.Parse(btnName.Replace(ボタンの名前, string.Empty).Replace("Down", string.Empty));
         if (btnName.Contains("Down"))
         {
             DownCount();

@@ -95,7 +95,7 @@ public class Tenkey : MonoBehaviour
 
 	protected virtual void OperateTenkeyBtn()
     {
-        TouchedNo = int.Parse(btnName.Replace(ボタンの名前, string.Empty));
+        TouchedNo = int.Parse(btnName.Replace(ボタンの名前, string.Empty).Replace("Down", string.Empty));
 		
         if (btnName.Contains("Down"))
         {

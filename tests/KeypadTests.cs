@@ -351,6 +351,10 @@ public class KeypadTests
         Assert.Equal("num2", Keys.Sprite("Display0"));
         Keys.Tap("0", 2);
         Assert.True(Unlocked);
+        // 下のボタンの名前が「ボタンの名前」＋「Down」＋番号でも同じ
+        Play.Stage("Charges_11", () => { NumberTenkey pad = Keys.Number(2); Kit.Set(pad, "downCountBtn", Keys.Buttons<TenkeyBtn>(pad, "KeyDown", 1, b => b.SendBtnName)); });
+        Keys.Enter("Tenkey", "KeyDown0");
+        Assert.Equal("num9", Keys.Sprite("Display0"));
         // かなのラベルも同じ
         Play.Stage("Charges_11", () =>
         {
