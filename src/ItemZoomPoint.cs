@@ -235,8 +235,8 @@ public class ItemZoomPoint : MonoBehaviour
 			Singleton<EscapeGame>.Instance.UpScreen.ShowItemUpScreen(UpObjectName);
 		}
 
-		//入手制限がONだったら、ここで関数を終了させる
-		if(アイテムゲット制限 == ItemGetRestriction.入手制限中)
+		//入手制限がON、または特定条件下のみでTrueじゃなかったら、ここで関数を終了させる
+		if(アイテムゲット制限 == ItemGetRestriction.入手制限中 || (アイテムゲット制限 == ItemGetRestriction.特定条件下のみ && !IsTrue()))
 		{
 			return;
 		}

@@ -129,6 +129,12 @@ public class StageTests
     {
         Play.Stage("Garvilia_1", FireScene);
         Player.Tap("TutorialCloseBtn");
+        // 特定条件下のみの入手は、条件が true になるまで何も渡さない
+        ItemZoomPoint extinguisher = Player.Find("BG_FireExtinguisher").GetComponent<ItemZoomPoint>();
+        Kit.Set(extinguisher, "アイテムゲット制限", 2);
+        Player.Tap("BG_FireExtinguisher");
+        Assert.True(Player.Find("BG_FireExtinguisher").activeSelf);
+        extinguisher.isTrueDelegate = () => true;
         // 拾う：アイテム欄の 1 番に入り、場面の物は消える
         Player.Tap("BG_FireExtinguisher");
         Assert.Equal("FireExtinguisher_pin", Player.Find("OwnItem1").GetComponent<UISprite>().spriteName);
