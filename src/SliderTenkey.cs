@@ -127,10 +127,13 @@ public class SliderTenkey : MonoBehaviour
 		var _pos = slider[touchedNo].transform.localPosition;
 		var _yPos = positionLevel[count[touchedNo]];
 		slider[touchedNo].transform.localPosition = new Vector3(_pos.x, _yPos, _pos.z);
-		AnswerChecker();
+		if (答え合わせのタイプ == AnswerCheckType.自動で答え合わせ)
+		{
+			AnswerChecker();
+		}
 	}
 	
-	void AnswerChecker()
+	public void AnswerChecker()
 	{
 		var _isMatchLock = count.SequenceEqual(answer);
 		if (_isMatchLock)

@@ -220,7 +220,7 @@ public class KeypadTests
     [Fact]
     public void J16_SliderTenkey()
     {
-        // つまみ：折り返し（0→2→0）とサイクル（0→2→0）。キーパッドの名前を付けて毎回知らせる（Charges_25 は 2 つ解くと扉）
+        // つまみ：折り返し（0→2→0）とサイクル（0→2→0）。キーパッドの名前を付けて知らせる（自動なら毎回、Charges_25 は 2 つ解くと扉）
         Play.Stage("Charges_25", () =>
         {
             string[] knob = { "Knob", "Lever" };
@@ -232,6 +232,8 @@ public class KeypadTests
                 Kit.Set(pad, "レベル数", 3);
                 Kit.Set(pad, "スライダーの動き", k);
                 Kit.Set(pad, "answer", k == 0 ? new[] { 1, 0 } : new[] { 0, 2 });
+                if (k == 1) Kit.Set(pad, "答え合わせのタイプ", "OKボタンを押して答え合わせ");
+                if (k == 1) Scenes.Button("OK", pad, pad.AnswerChecker);
             }
             Kit.Set(Scenes.Current.Manager, "bgTenkey", new[] { Scenes.Point<ZoomPoint>("BG_S0"), Scenes.Point<ZoomPoint>("BG_S1") });
         });
@@ -243,6 +245,9 @@ public class KeypadTests
         Player.Tap("ZoomCloseBtn");
         Player.Wait(0.3f);
         Keys.Enter("Slider1", "Lever0", "Lever0", "Lever0", "Lever1", "Lever1");
+        // 2 つ目は OK ボタンで答え合わせ
+        Assert.False(Unlocked);
+        Player.Tap("OK");
         Assert.True(Unlocked);
         Assert.Empty(Engine.Errors);
     }
