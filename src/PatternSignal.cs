@@ -19,6 +19,7 @@ public class PatternSignal : MonoBehaviour {
         set
         {
             シグナル表示 = value;
+            CancelInvoke("Signal");
             if(value==PlayOrStop.再生)
             {
                 count = 0;
@@ -50,13 +51,13 @@ public class PatternSignal : MonoBehaviour {
         else
         {
             count += 1;
-            CoroutineCommon.CallWaitForSeconds(表示時間, Signal);
+            Invoke("Signal", 表示時間);
         }
     }
     void ResetSequence()
     {
         count = 0;
-        CoroutineCommon.CallWaitForSeconds(待機時間, Signal);
+        Invoke("Signal", 待機時間);
     }
     public void PlaySignal()
     {

@@ -433,6 +433,10 @@ public class KeypadTests
         Assert.Equal("sig0", image.sprite.name);
         Player.Wait(0.6f);
         Assert.Equal("sig1", image.sprite.name);
+        // 動いている間にもう一度再生しても、流れは一つ
+        signal.PlaySignal();
+        Player.Wait(0.45f);
+        Assert.Equal("sig0", image.sprite.name);
     }
 
     /// <summary>LightsOut の BlockSize（幅 2）</summary>
