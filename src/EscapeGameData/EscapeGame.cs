@@ -305,7 +305,7 @@ namespace EscapeGameData
         {
             for (int i = 0; i < item.Count; i++)
             {
-                if (item[i].ToString() == _name)
+                if (item[i].name == _name)
                 {
                     return item[i];
                 }
