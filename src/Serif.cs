@@ -405,7 +405,7 @@ public class Serif : MonoBehaviour
         {
             ShowTextWindow();
         }
-        else if (IsCheckTextWindowViewState())
+        else if (words.activeSelf)
         {
             HideTextWindow();
         }
