@@ -348,7 +348,7 @@ public class GameManager : Singleton<GameManager>
         yield return new WaitForSeconds(1f);
         UiManager.AllFilterOff();
         Serif.SetText(pretext);
-        if (!commonCoroutine.IsNull()) EscapeGame.Instance.EndResetCoroutine(commonCoroutine);
+        if (!commonCoroutine.IsNull()) EscapeGame.Instance.EndResetCoroutine(ref commonCoroutine);
     }
 
     #endregion

@@ -36,7 +36,7 @@ public class MovePosition : MonoBehaviour {
 		ActiveExtention.InVailCollider(this);
 		iterator = MyAction.Move_Y(this,移動時間,targetPos.y, () =>
 		{
-			EscapeGame.Instance.EndResetCoroutine(iterator);
+			EscapeGame.Instance.EndResetCoroutine(ref iterator);
 			ActiveExtention.VailCollider(this);
 		});
 		StartCoroutine(iterator);
@@ -47,7 +47,7 @@ public class MovePosition : MonoBehaviour {
 		ActiveExtention.InVailCollider(this);
 		iterator = MyAction.Move_Y(this, 移動時間, originPos.y, () =>
 		{
-			EscapeGame.Instance.EndResetCoroutine(iterator);
+			EscapeGame.Instance.EndResetCoroutine(ref iterator);
 			ActiveExtention.VailCollider(this);
 		});
 		StartCoroutine(iterator);

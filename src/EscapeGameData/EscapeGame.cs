@@ -314,7 +314,7 @@ namespace EscapeGameData
         }
 
         /// <summary>　コループチンリセット　</summary>
-        public void EndResetCoroutine(IEnumerator _iterator)
+        public void EndResetCoroutine(ref IEnumerator _iterator)
         {
             if (!_iterator.IsNull())
             {
