@@ -105,6 +105,7 @@ public class ItemManager : MonoBehaviour
         for (int i = 0; i < isItemPush.Count; i++)
         {
             this.isItemPush[i] = false;
+            this.isItemUpPush[i] = false;
             this.ownItemBox[i].spriteName = "UI_itembox_off";
         }
     }
@@ -193,6 +194,7 @@ public class ItemManager : MonoBehaviour
             if (isItemPush[i] && ItemName[i] == _name)
             {
                 this.UsedItemNameChecker(_name);
+                if (_nowDisable) this.UseItemViewDisable(_name);
                 return true;
             }
         }
