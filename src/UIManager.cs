@@ -444,7 +444,7 @@ public class UIManager : MonoBehaviour {
     }
     public void FilterOff()
     {
-        uIDefenceCollider.InVailCollider();
+        defenceCollier.InVailCollider();
         if (defenceCollier.ActiveSelf())
         {
             defenceCollier.SetActive(false);
