@@ -183,7 +183,7 @@ public class UpScreen : MonoBehaviour {
 			this.nowUpObject = _obj;
 			_obj.SetActive(true);
 			
-			if(memoryCount >= 1)
+			if(memoryCount >= 1 && this.memoryUpObject[memoryCount-1] != _obj)
 				this.memoryUpObject[memoryCount-1].SetActive(false);
 		}
 		
@@ -254,7 +254,7 @@ public class UpScreen : MonoBehaviour {
 			this.nowItemUpObject = _obj;
 			_obj.SetActive(true);
 			
-			if(memoryCount >= 1)			
+			if(memoryCount >= 1 && this.memoryItemUp[memoryCount-1] != _obj)
 				this.memoryItemUp[memoryCount-1].SetActive(false);
 		}
 		
