@@ -56,6 +56,7 @@ public class NamePlate : MonoBehaviour {
         preBoxGrayColor = box.color;
         preLabelGrayColor = label.color;
         box.color = Color.gray;
+        label.color = Color.gray;
     }
     public void White()
     {
