@@ -40,7 +40,7 @@ public class PushPatternBtn : MonoBehaviour
 	
 	public void SendPattern()
 	{
-		if (ボタンの音を == EscapeGameData.IsPlaySound.ある && 音名 != string.Empty) AudioController.Play(音名);
+		if (ボタンの音を == EscapeGameData.IsPlaySound.ある) AudioController.Play(音名);
 		if (type == ReturnType.数値_int)
 		{
 			SendInt();
