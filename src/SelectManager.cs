@@ -232,10 +232,9 @@ public class SelectManager: Singleton<SelectManager>
 
     void SetPager()
     {
-        string str = "●";
-        string str2 = "◯◯◯◯";
-        string str3 = str2.Insert(nowPageNo, str);
-        pagerLabel.text = str3;
+        string currentMark = "●";
+        string otherMarks = "◯◯◯◯";
+        pagerLabel.text = otherMarks.Insert(nowPageNo, currentMark);
     }
 
 
@@ -256,8 +255,8 @@ public class SelectManager: Singleton<SelectManager>
      {
          Debug.Log( "move now CallSelectWindow" );
          string name = UIEventTrigger.current.name;
-         string name2 = name.Replace("Show", string.Empty).Replace("Window", string.Empty).Replace("Room", string.Empty);
-         SetFlag(name2);
+         string roomName = name.Replace("Show", string.Empty).Replace("Window", string.Empty).Replace("Room", string.Empty);
+         SetFlag(roomName);
          // ウィンドウ表示
          ShowSelectWindow();
 
@@ -430,8 +429,8 @@ public class SelectManager: Singleton<SelectManager>
         {
             for (int i = 0; i < commoClearMark.Count; i++)
             {
-                int num2 = i + 1;
-                string strKey = PublicMethod.StringBuild( stageName, "_", num2 );
+                int stageNo = i + 1;
+                string strKey = PublicMethod.StringBuild( stageName, "_", stageNo );
                 bool isClear = PlayerPrefs.GetString(strKey, string.Empty) == "Clear";
                 if (isClear)
                 {
@@ -447,8 +446,8 @@ public class SelectManager: Singleton<SelectManager>
         {
             for (int i = 0; i < mainClearMark.Count; i++)
             {
-                int num2 = i + 1;
-                string str = PublicMethod.StringBuild( stageName, "_", num2 );
+                int stageNo = i + 1;
+                string str = PublicMethod.StringBuild( stageName, "_", stageNo );
                 bool flag = PlayerPrefs.GetString(str, string.Empty) == "Clear";
                 if (flag)
                 {
