@@ -226,8 +226,7 @@ public class SelectManager: Singleton<SelectManager>
     {
         string str = center.centeredObject.name;
         str = str.Replace("Page", string.Empty);
-        int num = int.Parse(str);
-        return num;
+        return int.Parse(str);
     }
 
     void SetPager()
@@ -362,9 +361,7 @@ public class SelectManager: Singleton<SelectManager>
 
     void SetSelectWindowLabel(StageName _key)
     {
-        int data = (int)_key;
-        string str = labeltextData[data];
-        selectWindowLabel.text = str;
+        selectWindowLabel.text = labeltextData[(int)_key];
     }
 
     void SetBtnStatePerCharacter()
@@ -470,10 +467,8 @@ public class SelectManager: Singleton<SelectManager>
 
 			string name = UIEventTrigger.current.name;
 			string arg = name.Replace("SelectBtn", string.Empty).Replace("Main", string.Empty);
-			string str = stageName.ToString();
-			string sceneName = PublicMethod.StringBuild(str, arg);
-			UISprite component = fade.GetComponent<UISprite>();
-			StartCoroutine(MyEffect.AlphaFade(component, 0.8f, 255f, delegate()
+			string sceneName = PublicMethod.StringBuild(stageName.ToString(), arg);
+			StartCoroutine(MyEffect.AlphaFade(fade.GetComponent<UISprite>(), 0.8f, 255f, delegate()
 				{
 					Application.LoadLevel(sceneName);
 				}));
@@ -488,8 +483,7 @@ public class SelectManager: Singleton<SelectManager>
 			}
 
 			string name = "Title";
-			UISprite component = fade.GetComponent<UISprite>();
-			StartCoroutine(MyEffect.AlphaFade(component, 0.8f, 255f, delegate()
+			StartCoroutine(MyEffect.AlphaFade(fade.GetComponent<UISprite>(), 0.8f, 255f, delegate()
 				{
 					Application.LoadLevel(name);
 				}));
