@@ -150,7 +150,7 @@ public class SelectManager: Singleton<SelectManager>
             }
             );
 
-        for (int j = 1; j <= 30; j++)
+        for (int j = 1; j <= Constans.MaxStageNum; j++)
         {
             string key = PublicMethod.StringBuild("Charges_", j);
             PlayerPrefs.SetString(key, "Clear");
@@ -401,7 +401,7 @@ public class SelectManager: Singleton<SelectManager>
 
         void SetChargesRoomBtnState( string _flagStrig )
         {
-            for (int i = 1; i < 30; i++)
+            for (int i = 1; i < Constans.MaxStageNum; i++)
             {
                 string key = PublicMethod.StringBuild( _flagStrig, "_", i );
                 bool flag = PlayerPrefs.GetString(key, string.Empty) == "Clear";
@@ -510,7 +510,7 @@ public class SelectManager: Singleton<SelectManager>
             string strHeadClearMark = "MainClearMark";
             string strHeadLockMark = "MainLockMark";
 
-            for (int i = 0; i < 30; i++)
+            for (int i = 0; i < Constans.MaxStageNum; i++)
             {
                 UI2DSprite imgButton = null;
                 imgButton = GameObject.Find(strHead + (i + 1)).GetComponent<UI2DSprite>();
