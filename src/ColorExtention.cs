@@ -9,17 +9,17 @@ public static class ColorExtention {
 	}
 	
 	public static void SetColor( this SpriteRenderer _this , int _r , int _g , int _b ){
-		Color tmpColor = new Color( _r / (float)255 , _g / (float)255 , _b / (float)255 );
+		Color tmpColor = new Color( _r / 255f , _g / 255f , _b / 255f );
 		_this.color = tmpColor;	
 	}
 	
 	public static void SetColor( this tk2dSprite _this , int _r , int _g , int _b ){
-		Color tmpColor = new Color( _r / (float)255 , _g / (float)255 , _b / (float)255 );
+		Color tmpColor = new Color( _r / 255f , _g / 255f , _b / 255f );
 		_this.color = tmpColor;	
 	}
 	
 	public static void SetColor( this UISprite _this , int _r , int _g , int _b ){
-		Color tmpColor = new Color( _r / (float)255 , _g / (float)255 , _b / (float)255 );
+		Color tmpColor = new Color( _r / 255f , _g / 255f , _b / 255f );
 		_this.color = tmpColor;	
 	}
 
@@ -45,7 +45,7 @@ public static class ColorExtention {
 	
 	public static void Skelton( this UISprite _this ){
 		Color tmpColor = _this.color;
-		_this.color = new Color( tmpColor.r, tmpColor.g, tmpColor.b, 128 / (float)255 );
+		_this.color = new Color( tmpColor.r, tmpColor.g, tmpColor.b, 128 / 255f );
 	}
 	public static void Gray( this tk2dSprite _this ){
 		_this.color = Color.gray;

@@ -288,7 +288,7 @@ public static class MyEffect
         if ( cb != null ) { cb (); }
     }
 
-    public static IEnumerator ColorFade ( SpriteRenderer _sprite , float _time , float _targetR = (float)255 , float _targetG = (float)255 , float _targetB = (float)255 , System.Action cb = null )
+    public static IEnumerator ColorFade ( SpriteRenderer _sprite , float _time , float _targetR = 255f , float _targetG = 255f , float _targetB = 255f , System.Action cb = null )
     {
         float _addTime = 0f;
         float _startR = _sprite.color.r;
@@ -308,7 +308,7 @@ public static class MyEffect
         if ( cb != null ) { cb (); }
     }
 
-    public static IEnumerator ColorFade ( SpriteRenderer[] _sprite , float _time , float _targetR = (float)255 , float _targetG = (float)255 , float _targetB = (float)255 , System.Action cb = null )
+    public static IEnumerator ColorFade ( SpriteRenderer[] _sprite , float _time , float _targetR = 255f , float _targetG = 255f , float _targetB = 255f , System.Action cb = null )
     {
         float _addTime = 0f;
         int _count = _sprite.Length;
@@ -340,7 +340,7 @@ public static class MyEffect
         if ( cb != null ) { cb (); }
     }
 
-    public static IEnumerator ColorFade ( tk2dSprite _sprite , float _time , float _targetR = (float)255 , float _targetG = (float)255 , float _targetB = (float)255 , System.Action cb = null )
+    public static IEnumerator ColorFade ( tk2dSprite _sprite , float _time , float _targetR = 255f , float _targetG = 255f , float _targetB = 255f , System.Action cb = null )
     {
         float _addTime = 0f;
         float _startR = _sprite.color.r;
@@ -360,28 +360,7 @@ public static class MyEffect
         if ( cb != null ) { cb (); }
     }
 
-    public static IEnumerator ColorFade ( UISprite _sprite , float _time , float _targetR = (float)255 , float _targetG = (float)255 , float _targetB = (float)255 , System.Action cb = null )
-    {
-        float _addTime = 0f;
-        float _startR = _sprite.color.r;
-        float _startG = _sprite.color.g;
-        float _startB = _sprite.color.b;
-
-        while ( _addTime <= _time )
-        {
-            _addTime += Time.deltaTime;
-            float _r = Mathf.Lerp ( _startR , _targetR / 255 , _addTime / _time );
-            float _g = Mathf.Lerp ( _startG , _targetG / 255 , _addTime / _time );
-            float _b = Mathf.Lerp ( _startB , _targetB / 255 , _addTime / _time );
-            _sprite.color = new Color ( _r , _g , _b , _sprite.color.a );
-
-            yield return null;
-        }
-        _sprite.color = new Color ( _targetR / 255 , _targetG / 255 , _targetB / 255 , _sprite.color.a );
-        if ( cb != null ) { cb (); }
-    }
-
-    public static IEnumerator ColorFade ( UI2DSprite _sprite , float _time , float _targetR = (float)255 , float _targetG = (float)255 , float _targetB = (float)255 , System.Action cb = null )
+    public static IEnumerator ColorFade ( UISprite _sprite , float _time , float _targetR = 255f , float _targetG = 255f , float _targetB = 255f , System.Action cb = null )
     {
         float _addTime = 0f;
         float _startR = _sprite.color.r;
@@ -402,7 +381,28 @@ public static class MyEffect
         if ( cb != null ) { cb (); }
     }
 
-    public static IEnumerator ColorFade ( UILabel _sprite , float _time , float _targetR = (float)255 , float _targetG = (float)255 , float _targetB = (float)255 , System.Action cb = null )
+    public static IEnumerator ColorFade ( UI2DSprite _sprite , float _time , float _targetR = 255f , float _targetG = 255f , float _targetB = 255f , System.Action cb = null )
+    {
+        float _addTime = 0f;
+        float _startR = _sprite.color.r;
+        float _startG = _sprite.color.g;
+        float _startB = _sprite.color.b;
+
+        while ( _addTime <= _time )
+        {
+            _addTime += Time.deltaTime;
+            float _r = Mathf.Lerp ( _startR , _targetR / 255 , _addTime / _time );
+            float _g = Mathf.Lerp ( _startG , _targetG / 255 , _addTime / _time );
+            float _b = Mathf.Lerp ( _startB , _targetB / 255 , _addTime / _time );
+            _sprite.color = new Color ( _r , _g , _b , _sprite.color.a );
+
+            yield return null;
+        }
+        _sprite.color = new Color ( _targetR / 255 , _targetG / 255 , _targetB / 255 , _sprite.color.a );
+        if ( cb != null ) { cb (); }
+    }
+
+    public static IEnumerator ColorFade ( UILabel _sprite , float _time , float _targetR = 255f , float _targetG = 255f , float _targetB = 255f , System.Action cb = null )
     {
         float _addTime = 0f;
         float _startR = _sprite.color.r;
