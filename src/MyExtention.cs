@@ -53,7 +53,7 @@ public static class MyExtention
 			}
 		}
 		
-		return (T)(object)null;
+		return null;
 	}
 	public static T ContainList<T>(this List<T> _this, string _name) where T : UnityEngine.Object
 	{	
@@ -64,7 +64,7 @@ public static class MyExtention
 			}
 		}
 		
-		return (T)(object)null;
+		return null;
 	}
 	public static int SearchNo<T>(this List<T> _this,string _name)where T : UnityEngine.Object{
 		int no=-1;

@@ -76,7 +76,7 @@ public class PopupDamageGen : BaseObject
             texts[0].LocalPosition += Vector3.up * Time.deltaTime * dist;
             var distance = Vector3.Distance(targetpos, texts[0].LocalPosition);
 
-            if ((float)(distance / dist) >= 0.35f)
+            if ((distance / dist) >= 0.35f)
             {
                 diff = Time.timeSinceLevelLoad - starttime;
 

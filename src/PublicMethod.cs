@@ -103,7 +103,7 @@ public class PublicMethod
     //ゲームオブジェクト名から探す　(string型指定)
     public static Type FindGetComponent<Type>(string gameObjectName) where Type : MonoBehaviour
     {
-        GameObject gameobj = (GameObject)GameObject.Find(gameObjectName);
+        GameObject gameobj = GameObject.Find(gameObjectName);
 
         if (null != gameobj)
         {
