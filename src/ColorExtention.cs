@@ -9,18 +9,15 @@ public static class ColorExtention {
 	}
 	
 	public static void SetColor( this SpriteRenderer _this , int _r , int _g , int _b ){
-		Color tmpColor = new Color( _r / 255f , _g / 255f , _b / 255f );
-		_this.color = tmpColor;	
+		_this.color = new Color( _r / 255f , _g / 255f , _b / 255f );
 	}
 	
 	public static void SetColor( this tk2dSprite _this , int _r , int _g , int _b ){
-		Color tmpColor = new Color( _r / 255f , _g / 255f , _b / 255f );
-		_this.color = tmpColor;	
+		_this.color = new Color( _r / 255f , _g / 255f , _b / 255f );
 	}
 	
 	public static void SetColor( this UISprite _this , int _r , int _g , int _b ){
-		Color tmpColor = new Color( _r / 255f , _g / 255f , _b / 255f );
-		_this.color = tmpColor;	
+		_this.color = new Color( _r / 255f , _g / 255f , _b / 255f );
 	}
 
 	public static void InVisible( this tk2dSprite _this ){

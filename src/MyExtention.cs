@@ -168,13 +168,11 @@ public static class MyExtention
 
 	//tk2dSpriteを取得
 	public static tk2dSprite Get_tk2d(this Transform _this){
-		var rt =_this.GetComponent<tk2dSprite>();
-		return rt;
+		return _this.GetComponent<tk2dSprite>();
 	}
 
 	public static SpriteRenderer GetSpriteRenderer(this Transform _this){
-		var rt = _this.GetComponent<SpriteRenderer>();
-		return rt;
+		return _this.GetComponent<SpriteRenderer>();
 	}
 	//---１２ー３　Rotationの値を範囲で判定
 	public static bool RotationRange(this float _this,float criteria,float range){

@@ -254,8 +254,7 @@ public class PublicMethod
         byte[] byteStr = Encoding.UTF8.GetBytes(arg_str);
 
         byte[] byteCon = Encoding.Convert(Encoding.UTF8, arg_enco, byteStr);
-        string temp = arg_enco.GetString(byteCon);
-        return temp;
+        return arg_enco.GetString(byteCon);
     }
 
     //単位変換　3.0.0~

@@ -49,8 +49,7 @@ public static class TransformExtention{
 	
 	public static Vector3 ScreenPos(this Transform _this, Camera camera)
 	{
-		Vector3 tmpScreenPos = camera.WorldToScreenPoint (_this.position);
-		return tmpScreenPos;
+		return camera.WorldToScreenPoint (_this.position);
 	}
 
 	public static void SetLightPos( this Light _light, Vector3 _pos ){
