@@ -6,11 +6,11 @@ public class Flag<T> where T : System.IConvertible
     const int MAX_FLAG = 32;
     uint BASE_FLAG = 1;
     uint flag;
-    T temp;
+    T flagMax;
     
     public Flag(T arg_flag_max)
     {
-        temp = arg_flag_max;
+        flagMax = arg_flag_max;
     }
     
     //========================================
@@ -65,8 +65,8 @@ public class Flag<T> where T : System.IConvertible
 
 	public void SetFlag( bool arg_flag )
     {
-        String[] names = Enum.GetNames(temp.GetType());
-        Array _array = Enum.GetValues(temp.GetType());
+        String[] names = Enum.GetNames(flagMax.GetType());
+        Array _array = Enum.GetValues(flagMax.GetType());
 
         // numのループ
         for (int loop = 0; loop < names.Length - 1; loop++)
@@ -92,8 +92,8 @@ public class Flag<T> where T : System.IConvertible
     //========================================
     public bool[] GetFlags()
     {
-        bool[] flags = new bool[temp.ToInt32(null)];
-        Array _array = Enum.GetValues(temp.GetType());
+        bool[] flags = new bool[flagMax.ToInt32(null)];
+        Array _array = Enum.GetValues(flagMax.GetType());
 
         for (int loop = 0; loop < flags.Length; loop++) {
             flags[loop] = GetFlag((T)_array.GetValue(loop));
@@ -115,11 +115,11 @@ public class Flag<T> where T : System.IConvertible
     //========================================
     public void ShowAllFlag()
     {
-        String[] names = Enum.GetNames(temp.GetType());
-        Array _array = Enum.GetValues(temp.GetType());
+        String[] names = Enum.GetNames(flagMax.GetType());
+        Array _array = Enum.GetValues(flagMax.GetType());
         // numのループ
         for (int loop = 0; loop < names.Length - 1; loop++) {
-            Debug.Log("" + temp.GetType().Name + "." + names[loop] + ": " + GetFlag((T)_array.GetValue(loop)));
+            Debug.Log("" + flagMax.GetType().Name + "." + names[loop] + ": " + GetFlag((T)_array.GetValue(loop)));
         }
     }
 }
