@@ -218,14 +218,14 @@ public class Ayumi1 : GameManager
     /// </summary>
     private void FadeOutFire()
     {
-        var a = MyEffect.AlphaFade_tk2d<tk2dSprite>(fire, 1.5f, 0f, () =>
+        var coroutine = MyEffect.AlphaFade_tk2d<tk2dSprite>(fire, 1.5f, 0f, () =>
          {
              fire.ColliderOff<tk2dSprite>();
              DoorLockOff();
              door.GetComponent<TapSerifPoint>().SerifSwitchOff();
              Invoke("ShowSerif", .5f);
          });
-        StartCoroutine(a);
+        StartCoroutine(coroutine);
     }
 
     /// <summary>

@@ -99,12 +99,12 @@ public class Ayumi4 : GameManager
     public override void GetAccelerateInfo()
     {
         //アップや会話中はリターン
-        var a = EscapeGame.IsUpNow
+        var isBusy = EscapeGame.IsUpNow
             | EscapeGame.IsItemUpNow
             | EscapeGame.IsShowTextWindow
             | EscapeGame.IsMenuNow;
 
-        if (a) return;
+        if (isBusy) return;
 
         //傾きを取る　親シーンで実装　
         base.GetAccelerateInfo();
