@@ -216,8 +216,7 @@ public class Ayumi2 : GameManager
     {
 
         //スパイクの要素数が0なら
-        var a = spiks.Count == 0;
-        if (a)
+        if (spiks.Count == 0)
         {
             ItemManager.UseItemViewDisable("a_st2_driver");
             DoorLockOff();
