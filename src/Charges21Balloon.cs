@@ -69,11 +69,11 @@ public class Charges21Balloon : MonoBehaviour {
         // For a balloon at (1,1): a shot at (2,1) gives deltaX 1.0, so nothing is reported; a shot
         // at (1.5,1) gives 0.5, which is a miss; a shot at (1.2,1.3) gives 0.2 and 0.3, which
         // breaks the balloon.
-        var valueCheck = deltaX >= 0.8f | deltaY >= 0.8f;
-        if (valueCheck) return;
+        var isOutOfRange = deltaX >= 0.8f | deltaY >= 0.8f;
+        if (isOutOfRange) return;
 
-        var isMiss = deltaX <= 0.25f & deltaY <= 0.35f & !valueCheck;
-        if (isMiss) Break();
+        var isHit = deltaX <= 0.25f & deltaY <= 0.35f & !isOutOfRange;
+        if (isHit) Break();
         else Miss();
 
     }
