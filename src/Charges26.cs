@@ -43,11 +43,11 @@ public class Charges26 : GameManager
     {
         if (_tag == "PanelTenkey")
         {
-            PatternTenkeyResult(_result);
+            PanelTenkeyResult(_result);
         }
     }
 
-    void PatternTenkeyResult(bool _result)
+    void PanelTenkeyResult(bool _result)
     {
         if (_result)
         {
