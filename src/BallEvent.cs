@@ -17,8 +17,7 @@ public class BallEvent : MonoBehaviour
     /// </summary>
     public void BallColliderOn()
     {
-        var instanceGameObject = GetComponent<SpriteRenderer>();
-        instanceGameObject.ColliderOn();
+        GetComponent<SpriteRenderer>().ColliderOn();
     }
 
     /// <summary>
