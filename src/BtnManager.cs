@@ -16,7 +16,7 @@ public class BtnManager : MonoBehaviour {
 	[SerializeField] UILabel	uiActionBtnLabel;
 	int adShowRate = 0;
 
-	Serif		Character 		{ get; set; }
+	Serif		Serif 		{ get; set; }
 	UIManager	UIManager 		{ get; set; }
 	ItemManager ItemManager 	{ get; set; }
 	GameManager GameManager 	{ get; set; }
@@ -67,7 +67,7 @@ public class BtnManager : MonoBehaviour {
 
 	void Start(){
 		if( !Singleton<EscapeGame>.Instance.IsNull() ){
-			Character = Singleton<EscapeGame>.Instance.Serif;
+			Serif = Singleton<EscapeGame>.Instance.Serif;
 			ItemManager = Singleton<EscapeGame>.Instance.ItemManager;
 			UIManager = Singleton<EscapeGame>.Instance.UIManager;
 			UpScreen = Singleton<EscapeGame>.Instance.UpScreen;
@@ -103,7 +103,7 @@ public class BtnManager : MonoBehaviour {
 			return;
 		}
 		if( IsHideTextWindowState ){
-			Character.DisableSerif();
+			Serif.DisableSerif();
 			return;
 		}
 		if( IsHideItemUpState ){
@@ -117,13 +117,13 @@ public class BtnManager : MonoBehaviour {
 	}
 	
 	public void OnPressWordsClose(){
-		if( !Character.IsCompleteDispText ){
-			Character.ShowAllChar();	
+		if( !Serif.IsCompleteDispText ){
+			Serif.ShowAllChar();	
 			return;
 		}
 		EscapeGame.ZoomOutAdSetting();
 		this.CloseUpGimmic();
-		Character.DisableSerif();
+		Serif.DisableSerif();
 		BtnSetter();
 	}
 	
@@ -250,7 +250,7 @@ public class BtnManager : MonoBehaviour {
 				Singleton<AdManager>.Instance.BannerHide(string.Empty);
 			}
 			this.DisableBtns();
-			Character.TextWindowViewControler();
+			Serif.TextWindowViewControler();
 			if( !Singleton<EscapeGame>.Instance.UIManager.IsNull() ){
 				Singleton<EscapeGame>.Instance.UIManager.defenceCollier.VailCollider();
 			}
@@ -261,7 +261,7 @@ public class BtnManager : MonoBehaviour {
 			Invoke ("EnableMenuBtn", 0.2f);
 			SetStateWithCloseMenu();
 
-			Character.TextWindowViewControler();
+			Serif.TextWindowViewControler();
 			ShowInterstitialAd();
 			BtnSetter();
 		}

@@ -5,7 +5,7 @@ using UnityEngine;
 public class ItemManager : MonoBehaviour
 {
     private BtnManager btnManager;
-    private Serif character;
+    private Serif serif;
     private List<string> itemName = new List<string>();
     public ItemGetEvent itemGetEvent;
     private List<UISprite> ownItemBox = new List<UISprite>();
@@ -27,7 +27,7 @@ public class ItemManager : MonoBehaviour
     {
         const int itemBoxCount = 4;
         this.btnManager = Singleton<EscapeGameData.EscapeGame>.Instance.BtnManager;
-        this.character = Singleton<EscapeGameData.EscapeGame>.Instance.Serif;
+        this.serif = Singleton<EscapeGameData.EscapeGame>.Instance.Serif;
 
         this.itemName.AddList(new String[itemBoxCount]);
         this.isItemPush.AddList(new bool[itemBoxCount]);
@@ -122,8 +122,8 @@ public class ItemManager : MonoBehaviour
         }
         else if (_no == this.preTapItemBox && this.isItemUpPush[_no-1])
         {//アイテムを戻す処理
-            if (!character.IsCompleteDispText) {
-                character.ShowAllChar();
+            if (!serif.IsCompleteDispText) {
+                serif.ShowAllChar();
                 return;
             }
             this.ownItemBox[_no-1].spriteName = "UI_itembox_off";
@@ -308,8 +308,8 @@ public class ItemManager : MonoBehaviour
             sprite.Hide();
         }
 
-        if (!character.IsCompleteDispText) {
-            character.ShowAllChar();
+        if (!serif.IsCompleteDispText) {
+            serif.ShowAllChar();
         }
 
         this.InToItemBox(spriteName, _upMode);
@@ -321,8 +321,8 @@ public class ItemManager : MonoBehaviour
 
         if(itemGetEvent.NotNull()) itemGetEvent(spriteName);
 
-        if (!character.IsCompleteDispText) {
-            character.ShowAllChar();
+        if (!serif.IsCompleteDispText) {
+            serif.ShowAllChar();
         }
 
         this.InToItemBox(spriteName, _upMode);

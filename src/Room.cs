@@ -10,7 +10,7 @@ public class Room : Singleton<Room>
 {
     private UIManager uiManager;
     private BtnManager btnManager;
-    private Serif character;
+    private Serif serif;
     private List<GameObject> roomObject = new List<GameObject>();
     private List<Vector3> roomPos = new List<Vector3>();
     public Action afterMoveDelegate;
@@ -47,7 +47,7 @@ public class Room : Singleton<Room>
         Singleton<EscapeGameData.EscapeGame>.Instance.Room = this;
         uiManager = Singleton<EscapeGameData.EscapeGame>.Instance.UIManager;
         btnManager = Singleton<EscapeGameData.EscapeGame>.Instance.BtnManager;
-        character = Singleton<EscapeGameData.EscapeGame>.Instance.Serif;
+        serif = Singleton<EscapeGameData.EscapeGame>.Instance.Serif;
     }
 
     public void ArrowMove(string _vectol)

@@ -5,7 +5,7 @@ using System;
 public class UpScreen : MonoBehaviour {
 	private UIManager UIManager { get; set; }	
 	private BtnManager BtnManager { get; set; }
-	private Serif Character { get; set; }
+	private Serif Serif { get; set; }
 	
 	//field
 	[SerializeField] private GameObject upBase;		//アップ画面の下地
@@ -63,7 +63,7 @@ public class UpScreen : MonoBehaviour {
 			Singleton<EscapeGameData.EscapeGame>.Instance.UpScreen = this;
 		UIManager = Singleton<EscapeGameData.EscapeGame>.Instance.UIManager;
 		BtnManager = Singleton<EscapeGameData.EscapeGame>.Instance.BtnManager;
-		Character = Singleton<EscapeGameData.EscapeGame>.Instance.Serif;
+		Serif = Singleton<EscapeGameData.EscapeGame>.Instance.Serif;
 		MakeFilePath ();
 	}
 	void Start(){
@@ -287,7 +287,7 @@ public class UpScreen : MonoBehaviour {
 			if(_upCount == 0){
 				this.nowItemUpObject = null;
 				HideUpBase();
-				Character.DisableSerif();
+				Serif.DisableSerif();
 				EscapeGameData.EscapeGame.ItemUpOff();
 				BtnManager.BtnSetter();
 			}
