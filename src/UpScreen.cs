@@ -27,10 +27,10 @@ public class UpScreen : MonoBehaviour {
 	public Action onItemUp;
 	public Action onItemUpClose;
 	
-	private Action pa;
+	private Action finishInitAction;
 	public event Action onFinishInit{
-		add{pa+=value;}
-		remove{pa-=value;}
+		add{finishInitAction+=value;}
+		remove{finishInitAction-=value;}
 	}
 		
 	//property
@@ -127,7 +127,7 @@ public class UpScreen : MonoBehaviour {
 		if(this.upBase.activeSelf)
 			this.upBase.SetActive(false);
 
-		if(!pa.IsNull())pa.Invoke();
+		if(!finishInitAction.IsNull())finishInitAction.Invoke();
 	}
 
 	//アップ画面の下地アクティブ化
