@@ -268,17 +268,17 @@ public class UIManager : MonoBehaviour {
     }
     void MoveScene()
     {
-        bool isCharges = EscapeGame.WhoStage != "Charges" && EscapeGame.NowStageNo == 6;
-        bool isWhoCharges = EscapeGame.WhoStage == "Charges" & EscapeGame.NowStageNo == 30;
-        if (isCharges && ! EscapeGame.IsAllClaerFreeRoom)
+        bool isFreeRoomLastStage = EscapeGame.WhoStage != "Charges" && EscapeGame.NowStageNo == 6;
+        bool isChargesLastStage = EscapeGame.WhoStage == "Charges" & EscapeGame.NowStageNo == 30;
+        if (isFreeRoomLastStage && ! EscapeGame.IsAllClaerFreeRoom)
         {
             NextLoadSceneName = "StageSelect";
         }
-        else if (isCharges && EscapeGame.IsAllClaerFreeRoom)
+        else if (isFreeRoomLastStage && EscapeGame.IsAllClaerFreeRoom)
         {
             NextLoadSceneName = "Ending1";
         }
-        else if(isWhoCharges)
+        else if(isChargesLastStage)
         {
             NextLoadSceneName = "Ending2";
         }
