@@ -58,7 +58,7 @@ public class EscapeGameSave : MonoBehaviour
         //-----------------------------
         // 企業合作エンディング処理
         //-----------------------------
-        bool flag = EscapeGame.WhoStage == "Charges" && EscapeGame.NowStageNo == 30;
+        bool flag = EscapeGame.WhoStage == "Charges" && EscapeGame.NowStageNo == Constans.MaxStageNum;
         if(flag)
         {
             FadeAndMoveScene();

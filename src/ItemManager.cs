@@ -25,7 +25,7 @@ public class ItemManager : MonoBehaviour
 
     void Start()
     {
-        const int itemBoxCount = 4;
+        const int itemBoxCount = Constans.MaxItemNum;
         this.btnManager = Singleton<EscapeGameData.EscapeGame>.Instance.BtnManager;
         this.serif = Singleton<EscapeGameData.EscapeGame>.Instance.Serif;
 

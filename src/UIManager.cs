@@ -269,7 +269,7 @@ public class UIManager : MonoBehaviour {
     void MoveScene()
     {
         bool isFreeRoomLastStage = EscapeGame.WhoStage != "Charges" && EscapeGame.NowStageNo == 6;
-        bool isChargesLastStage = EscapeGame.WhoStage == "Charges" & EscapeGame.NowStageNo == 30;
+        bool isChargesLastStage = EscapeGame.WhoStage == "Charges" & EscapeGame.NowStageNo == Constans.MaxStageNum;
         if (isFreeRoomLastStage && ! EscapeGame.IsAllClaerFreeRoom)
         {
             NextLoadSceneName = "StageSelect";

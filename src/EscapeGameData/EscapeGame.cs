@@ -286,7 +286,7 @@ namespace EscapeGameData
                     PlayerPrefs.SetString(key, "Clear");
                 }
             });
-            for (int no = 1; no <= 30; no++)
+            for (int no = 1; no <= Constans.MaxStageNum; no++)
             {
                 string key = PublicMethod.StringBuild("Charges_", no);
                 PlayerPrefs.SetString(key, "Clear");
