@@ -79,7 +79,7 @@ public class Room : Singleton<Room>
                 this.RoomNo = 7;
             }
         } else if (_vectol == "Right") {
-            if (this.RoomNo == 8) {
+            if (this.RoomNo == Constans.RoomNum) {
                 this.RoomNo = 0;
             }
         }
