@@ -345,18 +345,18 @@ public class ItemManager : MonoBehaviour
         }
         else if(itemEmpty < this.ownItem.Count)
         {
-            bool any = true;
+            bool isFull = true;
             //空いてるボトル検索
             for (var i = 0; i < this.ItemName.Count; i++)
             {
                 if (ItemName[i] == string.Empty)
                 {
                     itemEmpty = i;
-                    any = false;
+                    isFull = false;
                     break; 
                 }
             }
-            if(any)
+            if(isFull)
                 return;
 
             this.ItemName[itemEmpty] = _itemSpriteName;
