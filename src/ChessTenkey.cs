@@ -20,8 +20,8 @@ public class ChessTenkey : PanelTenkey
 
 	protected override void DisplayChange()
     {
-		string resutl = spriteNameList[count[TouchedNo]];
-		tenkeyDisplay[TouchedNo].spriteName = resutl;
+		string spriteName = spriteNameList[count[TouchedNo]];
+		tenkeyDisplay[TouchedNo].spriteName = spriteName;
 		if (答え合わせのタイプ == AnswerCheckType.自動で答え合わせ) AnswerChecker();
 	}
 

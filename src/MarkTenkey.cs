@@ -12,8 +12,8 @@ public class MarkTenkey : Tenkey
 
     protected override void DisplayChange()
     {
-        var targetKana = PublicMethod.StringBuild(画像の基本画像名, count[TouchedNo]);
-        tenkeyDisplay[TouchedNo].spriteName = targetKana;
+        var spriteName = PublicMethod.StringBuild(画像の基本画像名, count[TouchedNo]);
+        tenkeyDisplay[TouchedNo].spriteName = spriteName;
         base.DisplayChange();
     }
 

@@ -13,8 +13,8 @@ public class NumberTenkey : Tenkey
 
     protected override void DisplayChange()
     {
-        var targetKana = PublicMethod.StringBuild(数字の基本画像名, count[TouchedNo]);
-        tenkeyDisplay[TouchedNo].spriteName = targetKana;
+        var spriteName = PublicMethod.StringBuild(数字の基本画像名, count[TouchedNo]);
+        tenkeyDisplay[TouchedNo].spriteName = spriteName;
         base.DisplayChange();
     }
 

@@ -56,8 +56,8 @@ public class PanelTenkey : Tenkey
 
     protected override void DisplayChange()
     {
-        var targetKana = panelSprite[count[TouchedNo]].name;
-        tenkeyDisplay[TouchedNo].spriteName = targetKana;
+        var spriteName = panelSprite[count[TouchedNo]].name;
+        tenkeyDisplay[TouchedNo].spriteName = spriteName;
         base.DisplayChange();
     }
 
