@@ -19,8 +19,8 @@ public class LightsOutBtn : MonoBehaviour
     public void SendBtnNo()
     {
         PlaySE();
-        var result = UIEventTrigger.current.name;
-        int no = int.Parse(result.Replace(除去する文字列, string.Empty));
+        var btnName = UIEventTrigger.current.name;
+        int no = int.Parse(btnName.Replace(除去する文字列, string.Empty));
         parent.TouchedNo = no;
     }
 
