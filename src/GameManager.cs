@@ -125,8 +125,7 @@ public class GameManager : Singleton<GameManager>
         sceneList.Add("Ending1");
         sceneList.Add("Ending2");
         var _scene = UnityEngine.SceneManagement.SceneManager.GetActiveScene().name;
-        var flag = sceneList.Contains(_scene) ? 0 : 1;
-        return flag != 0;
+        return !sceneList.Contains(_scene);
     }
     #region 広告表示系統
 
