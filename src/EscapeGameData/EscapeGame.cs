@@ -124,7 +124,6 @@ namespace EscapeGameData
         }
         private static void SituationInit()
         {
-            var _ = situation;
             situation = SituationFlag.none;
         }
         public static void NowSituationFlagStage() { }
