@@ -231,9 +231,9 @@ namespace EscapeGameData
                 return;
             }
             var flags = new List<bool>();
-            for (int name = 0; name < sceneTypeName.Length - 1; name++)
+            for (int i = 0; i < sceneTypeName.Length - 1; i++)
             {
-                string _name = sceneTypeName[name];
+                string _name = sceneTypeName[i];
                 bool flag = IsAllClearCharacterRoom(_name);
                 flags.Add(flag);
             }
