@@ -2,7 +2,7 @@ using StandIn;
 using UnityEngine;
 using Xunit;
 
-/// <summary>有料の部屋のステージ 1〜15（J47〜J61）。アップ画面の中身や場面の物はシーンが持っていた物として extra で足す</summary>
+/// <summary>有料の部屋のステージ 1〜15。アップ画面の中身や場面の物はシーンが持っていた物として extra で足す</summary>
 public class ChargesATests
 {
     static Transform Up(string name) { return Scenes.Up(name).transform; }

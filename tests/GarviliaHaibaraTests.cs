@@ -3,7 +3,7 @@ using StandIn;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Garvilia_1–6、Haibara_1–6（J17–J28）：始めからクリアまで。場面とアップ画面の中身は extra で足す</summary>
+/// <summary>Garvilia_1–6、Haibara_1–6：始めからクリアまで。場面とアップ画面の中身は extra で足す</summary>
 public class GarviliaHaibaraTests
 {
     static GameManager Manager => Scenes.Current.Manager;

@@ -3,7 +3,7 @@ using StandIn;
 using UnityEngine;
 using Xunit;
 
-/// <summary>元太と光彦の部屋（J29-J40）：場面の物はシーンにあった通りに足す</summary>
+/// <summary>元太と光彦の部屋：場面の物はシーンにあった通りに足す</summary>
 public class GentaMituhikoTests
 {
     static GameManager Manager => Scenes.Current.Manager;

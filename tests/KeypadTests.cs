@@ -3,7 +3,7 @@ using StandIn;
 using UnityEngine;
 using Xunit;
 
-/// <summary>キーパッドと装置（J16）：入力を受け、答えと比べ、ステージに知らせる</summary>
+/// <summary>キーパッドと装置：入力を受け、答えと比べ、ステージに知らせる</summary>
 public class KeypadTests
 {
     static bool Unlocked => Scenes.Current.Door.IsRestriction;
