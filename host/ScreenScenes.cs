@@ -117,7 +117,7 @@ public static partial class Scenes
         Transform main = Kit.Obj("MainSelectBtns", window.transform, 0f, false).transform;
         Set("mainSelectBtnsParent", main.gameObject);
         Set("mainRoomPabelsParent", main);
-        for (int n = 1; n <= 30; n++)
+        for (int n = 1; n <= Constans.MaxStageNum; n++)
         {
             UI2DSprite btn = SelectButton("MainSelectBtn_" + n, main, select.GoToStage);
             Add("mainSelectBtn", btn);

@@ -23,7 +23,7 @@ public static partial class Scenes
     public static bool IsStage(string name)
     {
         string[] part = name.Split('_');
-        return part.Length == 2 && Rooms.Contains(part[0]) && int.TryParse(part[1], out int n) && n >= 1 && n <= (part[0] == "Charges" ? 30 : 6);
+        return part.Length == 2 && Rooms.Contains(part[0]) && int.TryParse(part[1], out int n) && n >= 1 && n <= (part[0] == "Charges" ? Constans.MaxStageNum : 6);
     }
 
     /// <summary>ゲームの中の部品（UI の親、3D の世界）</summary>
@@ -93,7 +93,7 @@ public static partial class Scenes
         Transform room = Kit.Add<Room>("Room", kit.World).transform;
         room.gameObject.AddComponent<Animation>();
         kit.Walls = room;
-        for (int i = 0; i < 8; i++) Kit.Obj("Wall" + i, room).transform.localPosition = new Vector3(i == 0 ? 0 : 2000 * i, 0, 0);
+        for (int i = 0; i < Constans.RoomNum; i++) Kit.Obj("Wall" + i, room).transform.localPosition = new Vector3(i == 0 ? 0 : 2000 * i, 0, 0);
         Transform wall = room.GetChild(0);
         GameObject doorsBack = Kit.Obj("DoorsBack", wall);
         doorsBack.AddComponent<BoxCollider>();
@@ -124,7 +124,7 @@ public static partial class Scenes
         Button("LeftArrow", kit.HUD, btn.OnPressLeftArrow);
         Button("RightArrow", kit.HUD, btn.OnPressRightArrow);
         UI2DSprite menuBtn = Button("MenuBtn", kit.HUD, btn.OnOpenMenu).gameObject.AddComponent<UI2DSprite>();
-        for (int i = 1; i <= 4; i++)
+        for (int i = 1; i <= Constans.MaxItemNum; i++)
         {
             UIEventTrigger box = Button("OwnItemBox" + i, kit.HUD, items.OnPushItemBox);
             box.gameObject.AddComponent<UISprite>().spriteName = "UI_itembox_off";

@@ -66,7 +66,7 @@ public class GentaMituhikoTests
     /// <summary>アイテム欄でその物を選ぶ（twice = 続けてもう一度：アップ画面）</summary>
     static void Select(string item, bool twice = false)
     {
-        int box = Enumerable.Range(1, 4).First(i => Player.Find("OwnItem" + i).GetComponent<UISprite>() is UISprite s && s.enabled && s.spriteName == item);
+        int box = Enumerable.Range(1, Constans.MaxItemNum).First(i => Player.Find("OwnItem" + i).GetComponent<UISprite>() is UISprite s && s.enabled && s.spriteName == item);
         Player.Tap("OwnItemBox" + box);
         if (twice) Player.Tap("OwnItemBox" + box);
     }
