@@ -104,8 +104,7 @@ namespace StandIn
         {
             bool after = go.activeInHierarchy;
             if (before == after || Deferred(go)) return;
-            List<MonoBehaviour> list = Behaviours(go.transform);
-            foreach (MonoBehaviour mb in list)
+            foreach (MonoBehaviour mb in Behaviours(go.transform))
             {
                 if (after) { if (mb.gameObject.activeInHierarchy) Activate(mb); }
                 else Deactivate(mb, true);

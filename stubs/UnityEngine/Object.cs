@@ -51,12 +51,11 @@ namespace UnityEngine
 
         public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
         {
-            Object clone = Engine.Clone(original, o =>
+            return Engine.Clone(original, o =>
             {
                 o.transform.position = position;
                 o.transform.rotation = rotation;
             });
-            return clone;
         }
         public static T Instantiate<T>(T original) where T : Object { return (T)Engine.Clone(original, null); }
 
