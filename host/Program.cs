@@ -1,7 +1,8 @@
 // The host example: plays Unity's part for the game's scripts. It builds the first scene (the boot
 // scene, or the one named on the command line; --server also starts the game's server stand-in on
 // GAME_SERVER_URL), then reads one command a line:
-//   tap NAME | press Component.Method [TRIGGER] | tilt X Y Z | wait SECONDS | scene NAME | prefs | quit
+//   tap NAME | press Component.Method [OBJ] | tilt X Y Z | hold NAME SECONDS | swipe DX DY | wait SECONDS
+//   | scene NAME | prefs | quit
 using System;
 using System.Linq;
 using StandIn;

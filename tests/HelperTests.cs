@@ -47,8 +47,8 @@ public class HelperTests
 
         Session.SetInt("部屋番号", 5);
         Assert.Equal(5, Session.GetInt("部屋番号"));
-        Assert.Equal(2, Session.GetInt("J81未設定", 2));
-        Assert.Equal(0, Session.GetInt("J81未読"));
+        Assert.Equal(2, Session.GetInt("未設定", 2));
+        Assert.Equal(0, Session.GetInt("未読"));
 
         var flag = new Flag<Lamp>(Lamp.Max);
         flag.OnFlag(Lamp.Blue);
